@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Removes any coin tagged "coin" that enters this trigger.
+/// </summary>
+public class CoinDestroyer : MonoBehaviour {
+    public CoinDestroyer() {
+    }
+
+    private void Start() {
+    }
+
+    private void Update() {
+    }
+
+    private void OnTriggerEnter(Collider other) {
+        if (other.gameObject.CompareTag("coin")) {
+            Destroy(other.gameObject);
+        }
+    }
+}

@@ -1,0 +1,72 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class MyFriendData : MonoBehaviour
+{
+    int m_iIndex;
+    string m_strFriendName;
+    string m_strScore;
+    string m_strImageURL;
+    Texture2D m_imageTex;
+    
+
+    SpriteText m_indexText;
+    UIButton m_friendIcon;
+    SpriteText m_freindNameText;
+    SpriteText m_ScoreText;
+
+    void Awake()
+    {
+        m_indexText = transform.Find("index").GetComponent<SpriteText>();
+        m_friendIcon = transform.Find("image").GetComponent<UIButton>(); ;
+        m_freindNameText = transform.Find("name").GetComponent<SpriteText>();
+        m_ScoreText = transform.Find("score").GetComponent<SpriteText>();
+    }
+
+    public void SetInfo(int index, string friendName, string score, string imageUrl)
+    {
+        m_iIndex = index;
+        m_strFriendName = friendName;
+        m_strScore = score;
+        m_strImageURL = imageUrl;
+        m_imageTex = null;
+
+        m_indexText.Text = m_iIndex.ToString();
+        m_freindNameText.Text = m_strFriendName;
+        m_ScoreText.Text = m_strScore;
+    }
+
+    public void SetInfo(int index, string friendName, string score, Texture2D tex)
+    {
+        m_iIndex = index;
+        m_strFriendName = friendName;
+        m_strScore = score;
+        m_imageTex = tex;
+        m_strImageURL = string.Empty;
+
+        m_indexText.Text = m_iIndex.ToString();
+        m_freindNameText.Text = m_strFriendName;
+        m_ScoreText.Text = m_strScore;
+
+        FetchImageUsingTexture2D();
+    }
+
+    IEnumerator FetchImageUsingURL()
+    {
+        WWW www = new WWW(m_strImageURL.Trim());
+        yield return www;
+
+        m_friendIcon.SetTexture(www.texture);
+    }
+
+    void FetchImageUsingTexture2D()
+    {
+        if (m_imageTex != null)
+        {
+            m_imageTex.Resize(50, 50);
+            m_imageTex.Apply();
+            m_friendIcon.SetTexture(m_imageTex);
+        }
+    }
+}

@@ -1,0 +1,135 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+using UnityEngine.SocialPlatforms.GameCenter;
+
+
+/// <summary>
+/// Lazily created singleton with no thread guard, to be used only from the Unity main thread.
+/// </summary>
+public class MyGameCenterManager
+{
+	const string m_leaderBoardID = "norbeza_madhop_leaderboard_1";
+	static MyGameCenterManager m_instance = null;
+
+	string m_strUserName = "";
+	string m_strUserID = "";
+	Action<bool> AuthCallBack = null;
+	Action<bool> LoadFriendCallBack = null;
+
+	private List<MyGCFriendData> m_gcFriendList = new List<MyGCFriendData>();
+
+	public static MyGameCenterManager Instance
+	{
+		get
+		{
+			if(m_instance == null)
+			{
+				m_instance = new MyGameCenterManager();
+			}
+
+			return m_instance;
+		}
+	}
+
+	public void AuthenticateUser(Action<bool> callback)
+	{
+		AuthCallBack = callback;
+
+		if(Social.localUser.authenticated)
+		{
+			// An already signed-in user is reported as false, so callers cannot tell this case
+			// apart from a failed login.
+			AuthCallBack(false);
+			return;
+		}
+
+		// User name and id are cached only on success; after a failure they keep their previous
+		// values.
+		Social.localUser.Authenticate((bool success)=>
+		{
+			if(success)
+			{
+				m_strUserName = Social.localUser.userName;
+				m_strUserID = Social.localUser.id;
+			}
+			else 
+			{
+				Debug.Log("Authenticated failed");
+			} 
+
+			AuthCallBack(success);
+		});
+	}
+
+	public string UserID{get{return m_strUserID;}}
+
+	public void ShowLeaderBoard()
+	{
+		GameCenterPlatform.ShowLeaderboardUI(m_leaderBoardID, TimeScope.AllTime);
+	}
+
+	public void ReportScore()
+	{
+		// Always submits the stored best score, not the score of the last run, and ignores the
+		// result.
+		Social.ReportScore(Globals.HighScore, m_leaderBoardID, (bool success) => {
+		});
+	}
+
+	public bool IsUserAuthenticated{get{return Social.localUser.authenticated;}}
+	public UnityEngine.SocialPlatforms.IUserProfile[] MyFriendList{get{return Social.localUser.friends;}}
+	
+	public void GetMyFriendList(Action<bool> callback)
+	{
+		LoadFriendCallBack = callback;
+		// The callback field is overwritten on each call, so only the latest caller is notified.
+		Social.localUser.LoadFriends(( succes)=>{ LoadFriendCallBack(succes);	});
+	}
+
+	public void GetFriendDataList(Action<UnityEngine.SocialPlatforms.IScore[]> ScoreListCallBack)
+	{
+		// A fresh list is made on each call; readers of FriendListWithScore see it empty until the
+		// scores arrive.
+		m_gcFriendList = new List<MyGCFriendData>();
+		Social.LoadScores(m_leaderBoardID, (score)=> {
+
+			foreach(var x in score)
+			{	
+				for(int i=0;i<MyFriendList.Length;i++)
+				{
+					// A score by the local user matches on the first friend checked, so it is
+					// paired with that friend's profile.
+					if(x.userID == MyFriendList[i].id || x.userID == m_strUserID)
+					{
+						m_gcFriendList.Add(new MyGCFriendData(MyFriendList[i], x));
+						break;
+					}
+				}
+			}
+
+			// The callback gets every leaderboard score, not only the filtered friend entries.
+			ScoreListCallBack(score);
+		});
+	}
+
+	public List<MyGCFriendData> FriendListWithScore{get{return m_gcFriendList;}}
+}
+
+/// <summary>
+/// Pairs a profile with one leaderboard score for display.
+/// </summary>
+public struct MyGCFriendData
+{
+	private UnityEngine.SocialPlatforms.IUserProfile m_friendProfile;
+	private UnityEngine.SocialPlatforms.IScore m_friendScore;
+
+	public MyGCFriendData(UnityEngine.SocialPlatforms.IUserProfile friendProfile, UnityEngine.SocialPlatforms.IScore friendScore)
+	{
+		m_friendProfile = friendProfile;
+		m_friendScore = friendScore;
+	}
+
+	public UnityEngine.SocialPlatforms.IUserProfile FriendProfile{get{return m_friendProfile;}}
+	public UnityEngine.SocialPlatforms.IScore FriendScore{get{return m_friendScore;}}
+}
