@@ -18,6 +18,7 @@ public class Globals
     public static string GoldSymbol = "~";
 
     public static string AppStoreID = "YOUR_APP_STORE_ID";
+    public static string LeaderboardID = "YOUR_LEADERBOARD_ID";
     public static string GooglePlayPackageName = "com.norbezalabs.madhop";
 		
 	public static string CurrentCharacterFromList;

@@ -8,6 +8,8 @@ public class GoldShopScreen : MonoBehaviour, IMenuScreen
 
     List<GoldData> goldDataList;
 
+    public List<GoldData> GoldDataList { get { return goldDataList; } }
+
     // to set the iap info on the gold bundle....
     public void SetGoldBundlePrice()
     {

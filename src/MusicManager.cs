@@ -27,7 +27,7 @@ public class MusicManager : MonoBehaviour
 			sounds.RemoveAt(i);
 		}
 
-		if(Globals.MusicSetting == eMusic.OFF)
+		if(Globals.MusicSetting == eToggle.DISABLED)
 		{
 			Stop();
 		}

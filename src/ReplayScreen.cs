@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using Chartboost;
+using ChartboostSDK;
 using UnityEngine.Advertisements;
 
 public class ReplayScreen : MonoBehaviour, IMenuScreen {

@@ -30,7 +30,7 @@ public class Shadow : MonoBehaviour
 	/// </summary>
 	void ShadowSetting()
 	{
-		if(Globals.ShadowSetting == eShadow.OFF)
+		if(Globals.ShadowSetting == eToggle.DISABLED)
 		{
 			DisableShadow();
 		}

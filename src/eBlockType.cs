@@ -1,0 +1,8 @@
+public enum eBlockType
+{
+	Beginner,
+	Easy,
+	Medium,
+	Hard,
+	SuperHard
+}

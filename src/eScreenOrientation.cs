@@ -1,0 +1,5 @@
+public enum eScreenOrientation
+{
+	Portrait,
+	Landscape
+}
