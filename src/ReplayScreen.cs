@@ -96,8 +96,8 @@ public class ReplayScreen : MonoBehaviour, IMenuScreen {
 		String appId = string.Empty;
 		{
 			appId = "YOUR_UNITY_ADS_GAME_ID";
-			adcolonyZoneID_NormalVideo = "YOUR_ADCOLONY_NORMAL_VIDEO_ZONE_ID";
-			adcolonyZoneID_RewardedVideo = "YOUR_ADCOLONY_REWARDED_VIDEO_ZONE_ID";
+			adcolonyZoneID_NormalVideo = CustomAdColonyManager.ZONE_ANDROID_NORMAL_VIDEO;
+			adcolonyZoneID_RewardedVideo = CustomAdColonyManager.ZONE_ANDROID_REWARD_VIDEO;
 		}
 
 		if (Advertisement.isSupported) 
