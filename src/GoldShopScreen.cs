@@ -251,11 +251,11 @@ public class GoldShopScreen : MonoBehaviour, IMenuScreen
             // Launching the FB page
             Application.OpenURL(m_strFBPage);
 
+            if (!m_bIsFBLiked)
+                m_gameController.ChangeCoinBalance(m_iFbLikeCoinsToGiven);
             m_bIsFBLiked = true;
             PlayerPrefs.SetInt(KEY_FBLIKE, Convert.ToInt32(m_bIsFBLiked));
             m_fbLikeCoins.gameObject.SetActive(false);
-
-            m_gameController.ChangeCoinBalance(m_iFbLikeCoinsToGiven);
         }
         else
         {
@@ -278,11 +278,11 @@ public class GoldShopScreen : MonoBehaviour, IMenuScreen
             // Launching the twitter page
             Application.OpenURL(m_strTwitterPage);
 
+            if (!m_bIsTwitterFollowed)
+                m_gameController.ChangeCoinBalance(m_iTwitterFollowCoinsToGiven);
             m_bIsTwitterFollowed = true;
             PlayerPrefs.SetInt(KEY_TWITTERFOLLOW, Convert.ToInt32(m_bIsTwitterFollowed));
             m_twitterFollowCoins.gameObject.SetActive(false);
-
-            m_gameController.ChangeCoinBalance(m_iTwitterFollowCoinsToGiven);
         }
         else
         {
