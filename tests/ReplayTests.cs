@@ -119,6 +119,13 @@ public class ReplayTests : GameTest
         string output = Run("tap GenericPopup/CC/confirm_button", "net on", "tap UI/Replay/rateus/rateus_button");
         Assert.Contains("market://details?id=" + Globals.GooglePlayPackageName, output);
         Assert.False(Visible(Replay + "rateus"));
+
+        PlayerPrefs.SetInt("CoinBalance", 1000);
+        Run(ReviveButton, "wait 1", "net off");
+        Die();
+        Assert.Equal("freegift", Panel());
+        Assert.StartsWith("Free Gift in 00:0", Text(Replay + "freegift/freegift_text"));
+        Assert.False(Visible(Replay + "freegift/freegift_button"));
     }
 
     [Theory]

@@ -1,4 +1,4 @@
-// Stand-in for the AdColony SDK: video zones that are available once configured, and videos that report start, finish and reward.
+// Stand-in for the AdColony SDK: video zones that are available once configured and online, and videos that report start, finish and reward.
 using System;
 using System.Collections.Generic;
 
@@ -30,14 +30,15 @@ public static class AdColony
         }
     }
 
+    // Without a connection no zone has a video.
     public static bool IsVideoAvailable(string zoneId)
     {
-        return s_zones.Contains(zoneId);
+        return UnityEngine.Application.internetReachability != UnityEngine.NetworkReachability.NotReachable && s_zones.Contains(zoneId);
     }
 
     public static bool IsV4VCAvailable(string zoneId)
     {
-        return s_zones.Contains(zoneId);
+        return IsVideoAvailable(zoneId);
     }
 
     public static bool ShowVideoAd(string zoneId)

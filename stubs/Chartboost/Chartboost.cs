@@ -1,4 +1,4 @@
-// Stand-in for the Chartboost SDK: interstitials and rewarded videos that are cached per location, shown once, and report each step.
+// Stand-in for the Chartboost SDK: interstitials and rewarded videos that are cached per location, shown once, and report each step; offline none is available.
 using System;
 using System.Collections.Generic;
 
@@ -8,6 +8,12 @@ namespace ChartboostSDK
     {
         // The coins a completed rewarded video gives.
         public const int RewardedVideoReward = 10;
+
+        // Without a connection no cached ad can be shown.
+        private static bool Online
+        {
+            get { return UnityEngine.Application.internetReachability != UnityEngine.NetworkReachability.NotReachable; }
+        }
 
         private static HashSet<CBLocation> s_interstitials = new HashSet<CBLocation>();
         private static HashSet<CBLocation> s_rewardedVideos = new HashSet<CBLocation>();
@@ -54,7 +60,7 @@ namespace ChartboostSDK
 
         public static bool hasInterstitial(CBLocation location)
         {
-            return s_interstitials.Contains(location);
+            return Online && s_interstitials.Contains(location);
         }
 
         public static void showInterstitial(CBLocation location)
@@ -99,7 +105,7 @@ namespace ChartboostSDK
 
         public static bool hasRewardedVideo(CBLocation location)
         {
-            return s_rewardedVideos.Contains(location);
+            return Online && s_rewardedVideos.Contains(location);
         }
 
         public static void showRewardedVideo(CBLocation location)

@@ -1,6 +1,6 @@
 // Stand-in for the engine's (UnityEngine) service front-ends: Social with the Game Center leaderboard, and Unity Ads.
 // Plain stand-ins: sign-in always succeeds, the board keeps what is reported to it, an initialized ad network has a
-// video; nothing reaches a server.
+// video while the device is online; nothing reaches a server.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -132,7 +132,7 @@ namespace UnityEngine.Advertisements
         public static bool allowPrecache;
 
         public static void Initialize(string appId, bool testMode) => s_initialized = true;
-        public static bool isReady() => s_initialized;
+        public static bool isReady() => s_initialized && Application.internetReachability != NetworkReachability.NotReachable;
 
         public static void Show(string zoneId, ShowOptions options)
         {
