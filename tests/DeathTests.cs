@@ -1,0 +1,52 @@
+using UnityEngine;
+using Xunit;
+
+public class DeathTests : TrackTest
+{
+    // Hazard z from host/Prefabs.cs: Beginner0 at 44, Beginner1 at 67, the named block at 90; the player stands on the
+    // land tile two before it and jumps 2. Elephant (z 0): stand still until the camera is too far ahead.
+    [Theory]
+    [InlineData(null, 54, "watersplash", "MyCharacter", 1f)]
+    [InlineData(null, 75, "falldown", "MyCharacter", 1f)]
+    [InlineData("Easy0", 107, "sharkbite", "Shark", 1f)]
+    [InlineData("Easy0", 94, "crocodilebite", "MyCharacter", 0f)]
+    [InlineData("Hard0", 109, "cargohit", "CargoShip", 3f)]
+    [InlineData("Medium0", 94, "sharkbite", "Hippo", 1f)]
+    [InlineData("Medium0", 99, "pitfall", "MyCharacter", 1f)]
+    [InlineData("Hard0", 93, "porcupinebite", "Porcupine", 1f)]
+    [InlineData("Hard1", 103, "rhinos_stomp", "Truck", 3f)]
+    [InlineData("Hard0", 103, "rhinos_stomp", "MyCharacter", 0.2f)]
+    [InlineData(null, 0, "cargohit", "MyCharacter", 0.2f)]
+    public void EachHazardEndsTheRunWithItsPoseSoundAndScreenshotThenTheReplayScreen(string block, int hazard, string sound, string holder, float scaleY)
+    {
+        PlayerPrefs.SetInt("HighScore", 1000); // no new high score: every run ends on the replay screen
+        Play();
+        if (block != null)
+        {
+            GameObject prefab = Resources.Load("Platforms/" + block) as GameObject;
+            Blocks.BeginnerBlock.Clear();
+            Blocks.BeginnerBlock.AddRange(new[] { prefab, prefab, prefab });
+        }
+        Transform body = Game.Find("MyCharacter/Character").transform;
+        Texture2D shot = Globals.ScreenShotTexture;
+        if (hazard > 0)
+        {
+            StandOn(hazard - 2);
+            Run("hold 0.21"); // a 2-step jump, then run frame by frame to the death
+        }
+        for (int frame = 0; frame < 1500 && Globals.eGameState == eGameState.GamePlay; frame++)
+        {
+            Run("wait 0.02");
+        }
+        Assert.Equal(eGameState.ScreenShot, Globals.eGameState);
+        Assert.True(Visible("UI/Screenshot"));
+        Assert.NotSame(shot, Globals.ScreenShotTexture);
+        Assert.True(AudioManager.audioList[sound].isPlaying);
+        Assert.Equal(holder, body.parent.name);
+        Assert.Equal(scaleY, body.localScale.y, 3);
+        Run("wait 1.4");
+        Assert.False(Visible("UI/Replay"));
+        Run("wait 0.2");
+        Assert.True(Visible("UI/Replay"));
+    }
+}
