@@ -98,11 +98,11 @@ public class MyGameCenterManager
 			{	
 				for(int i=0;i<MyFriendList.Length;i++)
 				{
-					// A score by the local user matches on the first friend checked, so it is
-					// paired with that friend's profile.
+					// A score by the local user is paired with the local user's own profile, so
+					// GCFriendsOnLevel can pass it over.
 					if(x.userID == MyFriendList[i].id || x.userID == m_strUserID)
 					{
-						m_gcFriendList.Add(new MyGCFriendData(MyFriendList[i], x));
+						m_gcFriendList.Add(new MyGCFriendData(x.userID == m_strUserID ? Social.localUser : MyFriendList[i], x));
 						break;
 					}
 				}
