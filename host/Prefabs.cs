@@ -307,7 +307,6 @@ static class Prefabs
     static void Scenery(GameObject block, string theme, bool waterAnimal)
     {
         GameObject look = New(block, "Theme", 0f, 0f, 0f);
-        look.AddComponent<PrefabTheme>().themeName = theme;
         for (int side = 0; side < 2; side++)
         {
             GameObject bank = Tag(New(look, side == 0 ? "BankLeft" : "BankRight", side == 0 ? -4f : 4f, 0f, 11f), "platform");
@@ -352,6 +351,8 @@ static class Prefabs
         obstacle.desertObstacleLand = Art(animal, "DesertLand");
         obstacle.cityObstacleWater = Art(animal, "CityWater");
         obstacle.cityObstacleLand = Art(animal, "CityLand");
+        // Added after its children's selections, so it starts after ObstacleSelection has hidden every variant.
+        look.AddComponent<PrefabTheme>().themeName = theme;
 
         EnvironmentObject bush = New(block, "Bush", -7f, 0f, 3f).AddComponent<EnvironmentObject>();
         bush.tree = tree;
