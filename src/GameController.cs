@@ -217,7 +217,7 @@ public class GameController : MonoBehaviour
          // nothing is submitted.
          if(MyGooglePlayManager.Instance.IsConnectedToGoolgePlay)
         {
-            SA_Singleton<GooglePlayManager>.instance.SubmitScoreById("YOUR_LEADERBOARD_ID", CurrentScore);
+            SA_Singleton<GooglePlayManager>.instance.SubmitScoreById(Globals.LeaderboardID, CurrentScore);
         }
 
         // In multiplayer the high score is never updated and the photo share screen is skipped;

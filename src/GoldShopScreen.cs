@@ -252,7 +252,9 @@ public class GoldShopScreen : MonoBehaviour, IMenuScreen
             Application.OpenURL(m_strFBPage);
 
             if (!m_bIsFBLiked)
+            {
                 m_gameController.ChangeCoinBalance(m_iFbLikeCoinsToGiven);
+            }
             m_bIsFBLiked = true;
             PlayerPrefs.SetInt(KEY_FBLIKE, Convert.ToInt32(m_bIsFBLiked));
             m_fbLikeCoins.gameObject.SetActive(false);
@@ -279,7 +281,9 @@ public class GoldShopScreen : MonoBehaviour, IMenuScreen
             Application.OpenURL(m_strTwitterPage);
 
             if (!m_bIsTwitterFollowed)
+            {
                 m_gameController.ChangeCoinBalance(m_iTwitterFollowCoinsToGiven);
+            }
             m_bIsTwitterFollowed = true;
             PlayerPrefs.SetInt(KEY_TWITTERFOLLOW, Convert.ToInt32(m_bIsTwitterFollowed));
             m_twitterFollowCoins.gameObject.SetActive(false);

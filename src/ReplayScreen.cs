@@ -513,13 +513,13 @@ public class ReplayScreen : MonoBehaviour, IMenuScreen {
 		else {
 			GAHelper.PostCustomEvent_ST1_ST2_N_V("replay_screen", "buttons_clicked", "leaderboards_button", 0f);
 			if (MyGooglePlayManager.Instance.IsConnectedToGoolgePlay) {
-				GooglePlayManager.instance.ShowLeaderBoardById("YOUR_LEADERBOARD_ID");
+				GooglePlayManager.instance.ShowLeaderBoardById(Globals.LeaderboardID);
 			}
 			else {
 				// If not signed in, the leaderboard opens from the sign-in callback after
 				// connecting.
 				MyGooglePlayManager.Instance.ConnectToGooglePlay(delegate() { 
-					GooglePlayManager.instance.ShowLeaderBoardById("YOUR_LEADERBOARD_ID"); 
+					GooglePlayManager.instance.ShowLeaderBoardById(Globals.LeaderboardID); 
 				});
 			}
 		}
