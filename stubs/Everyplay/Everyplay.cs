@@ -11,11 +11,6 @@ public static class Everyplay
         get { return s_isRecording; }
     }
 
-    public static bool HasRecording
-    {
-        get { return s_hasRecording; }
-    }
-
     public static void Show()
     {
         Console.WriteLine("Everyplay: opened");

@@ -95,10 +95,7 @@ namespace UnityEngine
         public bool isPlaying;
 
         public void Play() => isPlaying = true;
-        public void PlayOneShot(AudioClip oneShot) => lastOneShot = oneShot;
-
-        /// <summary>The clip last played with PlayOneShot (nothing is heard).</summary>
-        public AudioClip lastOneShot;
+        public void PlayOneShot(AudioClip oneShot) { }
     }
 
     public class AnimationState
