@@ -115,7 +115,7 @@ static class Prefabs
     {
         GameObject tile = Tag(New(parent, z % 2 == 0 ? "PlatformLight" : "PlatformDark", 0f, 0f, z), "platform");
         tile.AddComponent<Renderer>();
-        Box(tile, 3f, 1f, 0.9f, 0f, false);
+        Box(tile, 3f, 1f, 0.6f, 0f, false);
         return tile;
     }
 

@@ -12,12 +12,13 @@ public class MenuTests : GameTest
     const string Toggles = "UI/Settings/CC/";
     const string Board = "norbeza_madhop_leaderboard_1";
 
-    // A run that drowns at 5 (the sixth tile of the first block is water), under the given best.
+    // A run that scores 1, then drowns at 49 (the sixth tile of the first block is water), under the given best.
     static void ToReplay(int highScore = 1000)
     {
         PlayerPrefs.SetInt("HighScore", highScore);
         Play();
-        Jump(5);
+        Jump(1);
+        Jump(4);
         Run("wait 2");
     }
 
@@ -116,9 +117,10 @@ public class MenuTests : GameTest
         Assert.Contains("Leaderboard YOUR_LEADERBOARD_ID: no scores", shown);
 
         Run("tap " + ReplayBottom + "replay_button", "wait 3", "tap UI/Menu/TC/bg");
-        Jump(5);
+        Jump(2);
+        Jump(3);
         Run("wait 2");
-        Assert.Contains("Leaderboard YOUR_LEADERBOARD_ID: 1. player 5", Run("tap " + ReplayBottom + "leaderboard_button"));
+        Assert.Contains("Leaderboard YOUR_LEADERBOARD_ID: 1. player 2", Run("tap " + ReplayBottom + "leaderboard_button"));
     }
 
     [Theory]
