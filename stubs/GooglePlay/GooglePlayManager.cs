@@ -4,18 +4,11 @@ using System.Collections.Generic;
 
 public class GooglePlayerTemplate
 {
-    private string m_playerId;
     private string m_name;
 
-    public GooglePlayerTemplate(string playerId, string name)
+    public GooglePlayerTemplate(string name)
     {
-        m_playerId = playerId;
         m_name = name;
-    }
-
-    public string playerId
-    {
-        get { return m_playerId; }
     }
 
     public string name
@@ -63,7 +56,7 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
             return;
         }
         int at = account.IndexOf('@');
-        s_player = new GooglePlayerTemplate(account, at > 0 ? account.Substring(0, at) : account);
+        s_player = new GooglePlayerTemplate(at > 0 ? account.Substring(0, at) : account);
     }
 
     public void SubmitScoreById(string leaderboardId, long score)
