@@ -154,9 +154,13 @@ public static class Game
                 break;
             case "tap":
                 Tap(argument);
+                Frames(1);
                 break;
             case "hold":
                 Hold(Seconds(argument));
+                break;
+            case "drag":
+                Drag(Pixels(argument));
                 break;
             case "back":
                 Engine.KeyUp(KeyCode.Escape);
@@ -204,6 +208,31 @@ public static class Game
         Frames(FramesFor(seconds));
         Engine.mouseHeld = false;
         Frames(1);
+    }
+
+    static float Pixels(string text)
+    {
+        float pixels;
+        if (!float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out pixels))
+        {
+            throw new ArgumentException("not a number of pixels: " + text);
+        }
+        return pixels;
+    }
+
+    // Presses the screen, moves the pointer the given pixels along x over ten frames, lets go, and runs the three
+    // seconds a scrolled list needs to settle.
+    static void Drag(float pixels)
+    {
+        Engine.mouseHeld = true;
+        Frames(1);
+        for (int i = 0; i < 10; i++)
+        {
+            Engine.mousePosition += new Vector3(pixels / 10f, 0f, 0f);
+            Frames(1);
+        }
+        Engine.mouseHeld = false;
+        Wait(3f);
     }
 
     // An EZ GUI control gets its invoke event through OnInput; a UI button runs its onClick.

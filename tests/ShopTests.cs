@@ -63,15 +63,7 @@ public class ShopTests : GameTest
     public void DraggingTheListCentresAnotherCharacterWithItsNameAndPrice()
     {
         ToCharacters();
-        Engine.mouseHeld = true;
-        Game.Frames(1);
-        for (int i = 0; i < 10; i++)
-        {
-            Engine.mousePosition -= new Vector3(20f, 0f, 0f);
-            Game.Frames(1);
-        }
-        Engine.mouseHeld = false;
-        Run("wait 3");
+        Run("drag -200");
 
         CharacterData centred = CharacterShopManager.Instance.CharacterList.Find(c =>
             Mathf.Abs(Game.Find(Characters + "CC/character_list/" + c.CharacterName).transform.position.x) < 1.5f);
