@@ -60,7 +60,7 @@ public class LionObstacle : MonoBehaviour
 						animation.Play ("RotateLeft");
 				}        
 				if (startMoving) {
-						art.Translate (speed * Time.deltaTime, 0, 0);
+						art.localPosition += new Vector3 (speed * Time.deltaTime, 0, 0);
 				}	
 		}
 	

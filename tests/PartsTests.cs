@@ -251,27 +251,33 @@ public class PartsTests : GameTest
     }
 
     [Fact]
-    public void PorcupineTurnsAtEachEnd()
+    public void PorcupinesFromEitherStartTurnAtBothEndsAndStayBetweenThem()
     {
         ToMenu();
-        GameObject porcupine = PlaceBlock("Hard0").transform.Find("Porcupyne").gameObject;
-        LionObstacle lion = porcupine.GetComponent<LionObstacle>();
-        Transform art = porcupine.transform.GetChild(0);
+        List<LionObstacle> lions = new List<LionObstacle>();
+        for (int i = 0; i < 20; i++)
+        {
+            GameObject block = PlaceBlock("Hard0");
+            block.transform.position += new Vector3(0f, 0f, 23f * i);
+            lions.Add(block.transform.Find("Porcupyne").GetComponent<LionObstacle>());
+        }
         Run("wait 2.1");
+        List<bool> startedLeft = lions.Select(l => l.left).ToList();
+        Assert.Contains(true, startedLeft);
+        Assert.Contains(false, startedLeft);
 
-        art.localPosition = new Vector3(3.2f, 0f, 0f);
-        lion.left = false;
-        lion.speed = 1f;
-        Run("wait 0.1");
-        Assert.True(lion.left);
-        Assert.True(lion.speed < 0f);
-        Assert.Equal("RotateLeft", porcupine.GetComponent<Animation>().lastPlayed);
-
-        art.localPosition = new Vector3(-3.2f, 0f, 0f);
-        Run("wait 0.1");
-        Assert.False(lion.left);
-        Assert.True(lion.speed > 0f);
-        Assert.Equal("RotateRight", porcupine.GetComponent<Animation>().lastPlayed);
+        int[] turns = new int[lions.Count];
+        for (int f = 0; f < 840; f++)
+        {
+            List<bool> before = lions.Select(l => l.left).ToList();
+            Run("wait 0.0167");
+            for (int k = 0; k < lions.Count; k++)
+            {
+                Assert.InRange(lions[k].transform.GetChild(0).localPosition.x, -3.05f, 3.05f);
+                turns[k] += before[k] != lions[k].left ? 1 : 0;
+            }
+        }
+        Assert.All(turns, t => Assert.InRange(t, 2, 3));
     }
 
     [Fact]
@@ -373,9 +379,9 @@ public class PartsTests : GameTest
     public void LocalNotificationsGetIdsAndCancelOneOrAll()
     {
         AndroidLocalNotification notes = AndroidLocalNotification.Instance;
-        int first = notes.ScheduleLocalNotification("MadHop", "one", 60);
-        int second = notes.ScheduleLocalNotification("MadHop", "two", 120);
-        int third = notes.ScheduleLocalNotification("MadHop", "three", 180);
+        int first = notes.ScheduleLocalNotification("Reminder", "one", 60);
+        int second = notes.ScheduleLocalNotification("Reminder", "two", 120);
+        int third = notes.ScheduleLocalNotification("Reminder", "three", 180);
         Assert.Equal(3, new[] { first, second, third }.Distinct().Count());
         notes.CancelLocalNotification(second);
         Assert.Equal(new[] { "one", "three" }, AndroidNotificationManager.PendingNotifications.Select(n => n.message));
