@@ -10,7 +10,9 @@ public class MenuTests : GameTest
     const string Bottom = "UI/Menu/BC/bottom_panel/";
     const string ReplayBottom = "UI/Replay/BC/bottom_panel/";
     const string Toggles = "UI/Settings/CC/";
-    const string Board = "norbeza_madhop_leaderboard_1";
+    // The Game Center board's id, as MyGameCenterManager names it.
+    static readonly string Board = (string)typeof(MyGameCenterManager)
+        .GetField("m_leaderBoardID", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
 
     // A run that scores 1, then drowns at 49 (the sixth tile of the first block is water), under the given best.
     static void ToReplay(int highScore = 1000)
