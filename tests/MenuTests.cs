@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
@@ -294,14 +293,11 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void PromotionWithoutItsConfigIsNeverShown()
+    public void PromotionIsNeverShownOffline()
     {
-        string empty = Directory.CreateTempSubdirectory().FullName;
-        WWW.root = empty;
-        Run("wait 9");
+        Assert.Contains("Image Not cached", Run("net off", "wait 9"));
         Assert.True(Visible("UI/Menu"));
         Assert.False(Visible("CrossPromotion/Canvas"));
         Assert.False(UIManager.instance.blockInput);
-        Directory.Delete(empty);
     }
 }

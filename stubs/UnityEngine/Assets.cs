@@ -241,7 +241,7 @@ namespace UnityEngine
         {
             string file = Uri.TryCreate(url, UriKind.Absolute, out Uri uri)
                 ? Path.Combine(root, uri.Host, uri.AbsolutePath.TrimStart('/')) : null;
-            if (file != null && File.Exists(file))
+            if (file != null && File.Exists(file) && Application.internetReachability != NetworkReachability.NotReachable)
                 m_bytes = File.ReadAllBytes(file);
             else
                 error = "Cannot connect to destination host";

@@ -136,6 +136,11 @@ namespace UnityEngine.Advertisements
 
         public static void Show(string zoneId, ShowOptions options)
         {
+            if (Application.internetReachability == NetworkReachability.NotReachable)
+            {
+                options?.resultCallback?.Invoke(ShowResult.Failed);
+                return;
+            }
             Console.WriteLine("Unity Ads video shown");
             options?.resultCallback?.Invoke(ShowResult.Finished);
         }
