@@ -36,6 +36,11 @@ static class Prefabs
 {
     public const int TierCount = 5;
 
+    // How deep along z every box on the track is; the player's is half as deep. A hop of 7 into one tile of water
+    // drifts 0.64 past that tile's centre before it sinks straight down, and a hop of 7 over a hazard row is 0.6
+    // past the row when it drops to the row's trigger: neither meets the next box.
+    public const float Depth = 0.4f;
+
     static readonly string[] Tiers = { "Beginner", "Easy", "Medium", "Hard", "SuperHard" };
     static readonly eBlockType[] Types = { eBlockType.Beginner, eBlockType.Easy, eBlockType.Medium, eBlockType.Hard, eBlockType.SuperHard };
     static readonly string[] Themes = { "green", "green", "snow", "desert", "city" };
@@ -115,7 +120,7 @@ static class Prefabs
     {
         GameObject tile = Tag(New(parent, z % 2 == 0 ? "PlatformLight" : "PlatformDark", 0f, 0f, z), "platform");
         tile.AddComponent<Renderer>();
-        Box(tile, 3f, 1f, 0.6f, 0f, false);
+        Box(tile, 3f, 1f, Depth, 0f, false);
         return tile;
     }
 
@@ -149,7 +154,7 @@ static class Prefabs
     // A low trigger over a tile: it meets a player standing there, not one flying over.
     static BoxCollider Zone(GameObject go, float width)
     {
-        return Box(go, width, 0.3f, 0.8f, 0.5f, true);
+        return Box(go, width, 0.3f, Depth, 0.5f, true);
     }
 
     // Solid ground that is not a platform, so it never becomes the revive point.
@@ -157,7 +162,7 @@ static class Prefabs
     {
         GameObject ground = New(parent, name, 0f, 0f, z);
         ground.AddComponent<Renderer>();
-        Box(ground, 3f, 1f, 0.9f, 0f, false);
+        Box(ground, 3f, 1f, Depth, 0f, false);
         return ground;
     }
 
@@ -186,7 +191,7 @@ static class Prefabs
         mouth.AddComponent<CrocodileAnimation>();
         Art(go, "Shadow");
         GameObject body = Tag(Art(go, "Body"), "crocodile");
-        Box(body, 1.5f, 1f, 0.9f, 0f, false);
+        Box(body, 1.5f, 1f, Depth, 0f, false);
         Crocodile crocodile = go.AddComponent<Crocodile>();
         crocodile.sound1 = new AudioClip();
         crocodile.sound2 = new AudioClip();
@@ -197,7 +202,7 @@ static class Prefabs
     {
         GameObject go = Tag(New(block, "Shark", 0f, 0f, z), "shark");
         Art(go, "Fin");
-        Box(go, 1f, 1f, 0.9f, 0f, false);
+        Box(go, 1f, 1f, Depth, 0f, false);
         Anim(go);
         Audio(go);
         Particles(go, "RippleVFX");
@@ -213,7 +218,7 @@ static class Prefabs
     {
         GameObject go = Tag(New(block, "Hippo", 0f, 0f, z), "hippo");
         Art(go, "Body");
-        Box(go, 1.5f, 1f, 0.9f, 0f, false);
+        Box(go, 1.5f, 1f, Depth, 0f, false);
         Anim(go);
         go.AddComponent<HippoGoInandOut>();
     }
@@ -222,7 +227,7 @@ static class Prefabs
     {
         GameObject go = Tag(New(block, "Pit", 0f, 0f, z), "pit");
         Art(go, "PitArt");
-        Box(go, 3f, 1f, 0.9f, 0f, false);
+        Box(go, 3f, 1f, Depth, 0f, false);
         PitObstacle pit = go.AddComponent<PitObstacle>();
         pit.minScaleX = 0.8f;
         pit.maxScaleX = 1.2f;
@@ -257,7 +262,7 @@ static class Prefabs
             else
             {
                 Tag(mover, tags[k]);
-                Box(mover, 4f, 1f, 0.9f, 0f, false);
+                Box(mover, 4f, 1f, Depth, 0f, false);
             }
         }
         group.AddComponent<CargoShipParent>();

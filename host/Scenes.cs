@@ -88,7 +88,7 @@ static class Scenes
         // The player stands on the first tile: its 1-high box rests on the tiles' top at y 0.5.
         GameObject player = Tag(Obj(null, "MyCharacter", 0f, 1f, PlayerStartZ), "Player");
         player.AddComponent<Rigidbody>();
-        Box(player, 0.5f, 1f, 0.4f, 0f, false);
+        Box(player, 0.5f, 1f, Prefabs.Depth / 2f, 0f, false);
         Audio(player);
         Obj(player, "Character");
         Obj(player, "speed_indicator", 0f, 1.2f, 0f).AddComponent<UIProgressBar>();

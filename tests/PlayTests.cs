@@ -138,20 +138,20 @@ public class PlayTests : TrackTest
     {
         Play();
         Assert.False(Visible("HighscoreText"));
-        Run("hold 2", "wait 1.5");
-        Jump(3); // into the water at z 54
+        HopTo(69);
+        Jump(7); // into the one tile of water at z 76: no landing on the land past it
         Run("wait 3");
-        Assert.Equal(7, PlayerPrefs.GetInt("HighScore"));
+        Assert.Equal(25, PlayerPrefs.GetInt("HighScore"));
         Assert.True(Visible("UI/PhotoShare"));
-        Assert.Equal("7", Text("UI/PhotoShare/CC/high_score"));
+        Assert.Equal("25", Text("UI/PhotoShare/CC/high_score"));
         string shared = Run("tap UI/PhotoShare/CC/photo_image/share_button");
         Assert.Contains("Share intent: ", shared);
-        Assert.Contains("My Top is 7.", shared);
+        Assert.Contains("My Top is 25.", shared);
         Assert.True(Visible("UI/Replay"));
         Restart();
         ToMenu();
-        Assert.Equal(51f, Game.Find("HighscoreText").transform.position.z);
-        Assert.Equal("Highscore : 7", Text("HighscoreText"));
+        Assert.Equal(69f, Game.Find("HighscoreText").transform.position.z);
+        Assert.Equal("Highscore : 25", Text("HighscoreText"));
     }
 
     [Fact]
