@@ -150,17 +150,17 @@ public static class Game
         switch (words[0])
         {
             case "wait":
-                Wait(Seconds(argument));
+                Wait(Number(argument, "seconds", 0f));
                 break;
             case "tap":
                 Tap(argument);
                 Frames(1);
                 break;
             case "hold":
-                Hold(Seconds(argument));
+                Hold(Number(argument, "seconds", 0f));
                 break;
             case "drag":
-                Drag(Pixels(argument));
+                Drag(Number(argument, "pixels", float.NegativeInfinity));
                 break;
             case "back":
                 Engine.KeyUp(KeyCode.Escape);
@@ -191,14 +191,15 @@ public static class Game
         }
     }
 
-    static float Seconds(string text)
+    // The command's number, at least min: a number of seconds is never negative, a drag's pixels may be.
+    static float Number(string text, string unit, float min)
     {
-        float seconds;
-        if (!float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds) || seconds < 0f)
+        float number;
+        if (!float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number) || number < min)
         {
-            throw new ArgumentException("not a number of seconds: " + text);
+            throw new ArgumentException("not a number of " + unit + ": " + text);
         }
-        return seconds;
+        return number;
     }
 
     // Presses the screen for the given time, then lets go and runs one more frame.
@@ -208,16 +209,6 @@ public static class Game
         Frames(FramesFor(seconds));
         Engine.mouseHeld = false;
         Frames(1);
-    }
-
-    static float Pixels(string text)
-    {
-        float pixels;
-        if (!float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out pixels))
-        {
-            throw new ArgumentException("not a number of pixels: " + text);
-        }
-        return pixels;
     }
 
     // Presses the screen, moves the pointer the given pixels along x over ten frames, lets go, and runs the three
