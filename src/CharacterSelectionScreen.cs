@@ -10,6 +10,7 @@ public class CharacterSelectionScreen : MonoBehaviour, IMenuScreen
 	
 	private GameController m_gameController;
 	private ListScroller m_listScroller;
+	private eGameState m_backState = eGameState.Menu;
 	
 	// Use this for initialization
 	void  Awake () 
@@ -27,6 +28,13 @@ public class CharacterSelectionScreen : MonoBehaviour, IMenuScreen
 		m_listScroller = transform.Find("CC/character_list").GetComponent<ListScroller>();
 	}
 
+	// Remembers the screen that opened this one; coming back from the gold shop keeps it.
+	void OnEnable()
+	{
+		if (Globals.eLastGameState != eGameState.CharacterSelection)
+			m_backState = Globals.eLastGameState;
+	}
+
 	public ListScroller ListScrollerObj
 	{
 		get { return m_listScroller; }
@@ -40,7 +48,7 @@ public class CharacterSelectionScreen : MonoBehaviour, IMenuScreen
 	private void BackButtonDelegate(IUIObject obj)
 	{
         AudioManager.Play("buttonclick");
-		Globals.eGameState = Globals.eLastGameState;
+		Globals.eGameState = m_backState;
 		m_gameController.EnableGameState();
 	}
 

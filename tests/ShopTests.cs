@@ -94,6 +94,8 @@ public class ShopTests : GameTest
 
         Run("tap UI/GoldShop/BL/back_button_bg");
         Assert.True(Visible("UI/Character"));
+        Run("tap UI/Character/BL/back_button_bg");
+        Assert.True(Visible("UI/Menu"));
     }
 
     [Fact]
