@@ -68,12 +68,22 @@ public class GameNotificationEffect : MonoBehaviour
 		srNodes = GetComponentsInChildren<SpriteRoot>(true);
 		stNodes = GetComponentsInChildren<SpriteText>(true);
 
-		tempTime = Time.realtimeSinceStartup;
+		tempTime = Time.time;
 
 		// Indexes effects[step] without a bounds check, so the effects array must hold at least
 		// one entry.
 		m_fade = effects[step].fadeFrom;
 		
+		SetTranslateTarget();
+		// STText is set automatically only when exactly one SpriteText exists among the children.
+		if(stNodes.Length == 1)
+		{
+			STText = stNodes[0];
+		}
+	}
+	
+	void SetTranslateTarget()
+	{
 		if(effects[step].translateTarget != null)
 		{
 			// The target x is scaled by 0.9 and y and z come from this object, so only the x
@@ -81,11 +91,6 @@ public class GameNotificationEffect : MonoBehaviour
 			tpos = effects[step].translateTarget.position * 0.9f;
 			tpos.y = transform.position.y;
 			tpos.z = transform.position.z;
-		}
-		// STText is set automatically only when exactly one SpriteText exists among the children.
-		if(stNodes.Length == 1)
-		{
-			STText = stNodes[0];
 		}
 	}
 	
@@ -109,7 +114,7 @@ public class GameNotificationEffect : MonoBehaviour
 			if(Mathf.Abs((transform.position-tpos).magnitude) <= 0.1f)
 			{
 				// Each move to a new step sets up what that step needs: the idle start time, the
-				// fade start value, or the fly target.
+				// fade start value, or the fly or translate target.
 				step++;
 				if(step >= effects.Length)
 				{
@@ -124,6 +129,9 @@ public class GameNotificationEffect : MonoBehaviour
 				
 				if(effects[step].state == EffectTransition.eTransitionState.Fly)
 					tpos = transform.position + effects[step].flyTarget;
+
+				if(effects[step].state == EffectTransition.eTransitionState.Translate)
+					SetTranslateTarget();
 				
 			}
 		}
@@ -148,6 +156,9 @@ public class GameNotificationEffect : MonoBehaviour
 				
 				if(effects[step].state == EffectTransition.eTransitionState.Fly)
 					tpos = transform.position + effects[step].flyTarget;
+
+				if(effects[step].state == EffectTransition.eTransitionState.Translate)
+					SetTranslateTarget();
 				
 			}
 		}
@@ -171,6 +182,9 @@ public class GameNotificationEffect : MonoBehaviour
 
 				if(effects[step].state == EffectTransition.eTransitionState.Fly)
 					tpos = transform.position + effects[step].flyTarget;
+
+				if(effects[step].state == EffectTransition.eTransitionState.Translate)
+					SetTranslateTarget();
 				
 			}
 		}
@@ -191,6 +205,12 @@ public class GameNotificationEffect : MonoBehaviour
 				
 				if(effects[step].state == EffectTransition.eTransitionState.FadeIn || effects[step].state == EffectTransition.eTransitionState.FadeOut)
 					m_fade = effects[step].fadeFrom;
+				
+				if(effects[step].state == EffectTransition.eTransitionState.Fly)
+					tpos = transform.position + effects[step].flyTarget;
+
+				if(effects[step].state == EffectTransition.eTransitionState.Translate)
+					SetTranslateTarget();
 				
 			}
 		}
@@ -234,6 +254,9 @@ public class GameNotificationEffect : MonoBehaviour
 				
 				if(effects[step].state == EffectTransition.eTransitionState.Fly)
 					tpos = transform.position + effects[step].flyTarget;
+
+				if(effects[step].state == EffectTransition.eTransitionState.Translate)
+					SetTranslateTarget();
 				
 			}
 		}
@@ -277,6 +300,9 @@ public class GameNotificationEffect : MonoBehaviour
 				
 				if(effects[step].state == EffectTransition.eTransitionState.Fly)
 					tpos = transform.position + effects[step].flyTarget;
+
+				if(effects[step].state == EffectTransition.eTransitionState.Translate)
+					SetTranslateTarget();
 				
 			}
 		}
@@ -310,6 +336,15 @@ public class GameNotificationEffect : MonoBehaviour
 		
 		if(effects[step].state == EffectTransition.eTransitionState.FadeIn || effects[step].state == EffectTransition.eTransitionState.FadeOut)
 			m_fade = effects[step].fadeFrom;
+		
+		if(effects[step].state == EffectTransition.eTransitionState.StayIdle)
+			tempTime = Time.time;
+		
+		if(effects[step].state == EffectTransition.eTransitionState.Fly)
+			tpos = transform.position + effects[step].flyTarget;
+		
+		if(effects[step].state == EffectTransition.eTransitionState.Translate)
+			SetTranslateTarget();
 		
 		// The node arrays are still null if Activate runs before Start, and then the first alpha
 		// setup is skipped.

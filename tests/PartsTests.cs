@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using Step = GameNotificationEffect.EffectTransition.eTransitionState;
 
 public class PartsTests : GameTest
 {
@@ -278,6 +279,31 @@ public class PartsTests : GameTest
             }
         }
         Assert.All(turns, t => Assert.InRange(t, 2, 3));
+    }
+
+    [Fact]
+    public void NotificationEffectIdlesFliesAndTranslatesOnEveryActivation()
+    {
+        ToMenu();
+        Transform target = new GameObject("target").transform;
+        target.position = new Vector3(10f, 0f, 0f);
+        GameNotificationEffect effect = new GameObject("effect").AddComponent<GameNotificationEffect>();
+        effect.effects = new[]
+        {
+            new GameNotificationEffect.EffectTransition { state = Step.StayIdle, idleTime = 0.5f },
+            new GameNotificationEffect.EffectTransition { state = Step.Fly, flyTarget = new Vector3(0f, 2f, 0f), flySpeed = 10f },
+            new GameNotificationEffect.EffectTransition { state = Step.Translate, translateTarget = target, translateSpeed = 10f },
+        };
+        int done = 0;
+        for (int run = 1; run <= 2; run++)
+        {
+            effect.Activate(() => done++);
+            Run("wait 0.3");
+            Assert.Equal(Vector3.zero, effect.transform.position);
+            Run("wait 2");
+            Assert.Equal(run, done);
+            Assert.InRange(Vector3.Distance(new Vector3(9f, 2f, 0f), effect.transform.position), 0f, 0.1f);
+        }
     }
 
     [Fact]
