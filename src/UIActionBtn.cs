@@ -24,15 +24,17 @@ public class UIActionBtn : UIButton
 			return;
 		}
 
-		// A repeating button keeps the UI ray constant while held and turns it off otherwise; a
-		// normal button makes it momentary only on the event that invokes it.
-		if(repeat)
-			UIManager.instance.RayActive = (controlState == CONTROL_STATE.ACTIVE) ? UIManager.RAY_ACTIVE_STATE.Constant : UIManager.RAY_ACTIVE_STATE.Inactive;
-		else if(ptr.evt == whenToInvoke)
+		// A normal button makes the UI ray momentary only on the event that invokes it, before the
+		// base handler fires it.
+		if(!repeat && ptr.evt == whenToInvoke)
 			UIManager.instance.RayActive = UIManager.RAY_ACTIVE_STATE.Momentary;
 		
-		// The base handler runs last so the ray state is already set when the button fires.
 		base.OnInput( ref ptr );
+
+		// A repeating button reads the state the base handler has just set: the ray stays constant
+		// while held and turns off otherwise.
+		if(repeat)
+			UIManager.instance.RayActive = (controlState == CONTROL_STATE.ACTIVE) ? UIManager.RAY_ACTIVE_STATE.Constant : UIManager.RAY_ACTIVE_STATE.Inactive;
 	}
 
 	

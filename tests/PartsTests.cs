@@ -358,7 +358,7 @@ public class PartsTests : GameTest
     }
 
     [Fact]
-    public void ActionButtonSetsTheRayOnlyWhenItTakesTheTap()
+    public void ActionButtonSetsTheRayOnlyWhenItTakesTheTapOrWhileARepeatingOneIsHeld()
     {
         ToMenu();
         UIActionBtn play = Get<UIActionBtn>("UI/Menu/TC/bg");
@@ -368,6 +368,15 @@ public class PartsTests : GameTest
         Assert.Equal(eGameState.Menu, Globals.eGameState);
 
         play.controlIsEnabled = true;
+        play.repeat = true;
+        POINTER_INFO pointer = new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.PRESS };
+        play.OnInput(ref pointer);
+        Assert.Equal(UIManager.RAY_ACTIVE_STATE.Constant, UIManager.instance.RayActive);
+        pointer.evt = POINTER_INFO.INPUT_EVENT.RELEASE;
+        play.OnInput(ref pointer);
+        Assert.Equal(UIManager.RAY_ACTIVE_STATE.Inactive, UIManager.instance.RayActive);
+
+        play.repeat = false;
         Run("tap UI/Menu/TC/bg");
         Assert.Equal(UIManager.RAY_ACTIVE_STATE.Momentary, UIManager.instance.RayActive);
         Assert.Equal(eGameState.GamePlay, Globals.eGameState);
