@@ -138,10 +138,9 @@ public class SettingScreen : MonoBehaviour, IMenuScreen {
 	}
 
 	private void ShadowButtonDelegate(IUIObject obj) {
-		m_bIsShadowEnable = true;
-		m_shadowOnImage.SetActive(false);
-		m_shadowOffImage.SetActive(false);
-		Globals.ShadowSetting = eToggle.ENABLED;
+		m_bIsShadowEnable = !m_bIsShadowEnable;
+		SetShadow();
+		Globals.ShadowSetting = m_bIsShadowEnable ? eToggle.ENABLED : eToggle.DISABLED;
 
 		NotificationCenter.Instance.PostNotification(this, "ShadowSetting");
 	}

@@ -53,7 +53,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void SavedShadowSettingAppliesAndTheShadowButtonOnlyEnables()
+    public void SavedShadowSettingAppliesAndTheShadowButtonToggles()
     {
         PlayerPrefs.SetString("Shadow", "DISABLED");
         ToMenu();
@@ -65,9 +65,13 @@ public class MenuTests : GameTest
         Run("tap " + Toggles + "shadow");
         Assert.Equal(LightShadows.Hard, light.shadows);
         Assert.Equal("ENABLED", PlayerPrefs.GetString("Shadow"));
+        Assert.True(Visible(Toggles + "shadow/shadow_on"));
         Run("tap " + Toggles + "shadow");
-        Assert.Equal(LightShadows.Hard, light.shadows);
-        Assert.Equal("ENABLED", PlayerPrefs.GetString("Shadow"));
+        Assert.Equal(LightShadows.None, light.shadows);
+        Assert.Equal("DISABLED", PlayerPrefs.GetString("Shadow"));
+        Assert.True(Visible(Toggles + "shadow/shadow_off"));
+        Assert.False(Visible(Toggles + "shadow/shadow_on"));
+        Run("tap " + Toggles + "shadow");
 
         Restart();
         ToMenu();
