@@ -26,9 +26,10 @@ public class Coin : MonoBehaviour {
         if (other.gameObject.tag == "Player") {
             AudioManager.Play("coin_collect");
 
-            // Hides the coin and its value text but leaves the popup animation playing until the
-            // object is destroyed 1.5 seconds later.
+            // Hides the coin and its value text, and stops it being collected twice, but leaves
+            // the popup animation playing until the object is destroyed 1.5 seconds later.
             gameObject.renderer.enabled = false;
+            collider.enabled = false;
             m_gameController.ChangeCoinBalance(value);
 
             transform.GetChild(0).gameObject.SetActive(false);

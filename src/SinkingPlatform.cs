@@ -74,7 +74,9 @@ public class SinkingPlatform : MonoBehaviour
 		audio.PlayOneShot(sound1);
 		
 		// The startSyncing check keeps a second landing from restarting the timer while a
-		// countdown is already running.
+		// countdown is already running; the player still counts as standing on the platform.
+		if (coll.transform.tag == "Player")
+			playerIsThere = true;
 		if (coll.transform.tag == "Player" && !startSyncing)
 		{
 			rippleVFX.Play();

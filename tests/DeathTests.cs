@@ -56,4 +56,17 @@ public class DeathTests : TrackTest
         Run("wait 0.2");
         Assert.True(Visible("UI/Replay"));
     }
+
+    [Fact]
+    public void ASinkingPlatformSteppedOffAndOnAgainStillEndsTheRun()
+    {
+        PlayerPrefs.SetInt("HighScore", 1000);
+        Play();
+        StandOn(73);
+        Run("hold 0.2143", "wait 0.8"); // onto the sinking platform at z 75
+        StepOffAndBack();
+        Run("wait 1");
+        Assert.Equal(eGameState.ScreenShot, Globals.eGameState);
+        Assert.True(AudioManager.audioList["falldown"].isPlaying);
+    }
 }

@@ -26,6 +26,15 @@ public abstract class TrackTest : GameTest
         Run("wait 0.1");
     }
 
+    // Moves the player aside for a frame and back, so it leaves what it stands on and lands on it again.
+    protected static void StepOffAndBack()
+    {
+        Player.position += new Vector3(2f, 0f, 0f);
+        Run("wait 0.02");
+        Player.position -= new Vector3(2f, 0f, 0f);
+        Run("wait 0.02");
+    }
+
     // Jumps to the farthest land tile within 7 steps, again and again, until the player stands at z.
     protected static void HopTo(float z)
     {
@@ -108,6 +117,8 @@ public class PlayTests : TrackTest
         Assert.Equal("2", coin.transform.Find("value").GetComponent<SpriteText>().Text);
         Assert.Equal("~100", Text("UI/BuyGold/TR/currency_bal"));
         HopTo(coin.transform.position.z);
+        Assert.Equal(102, Coins);
+        StepOffAndBack();
         Assert.Equal(102, Coins);
         Assert.Equal("~102", Text("UI/BuyGold/TR/currency_bal"));
         Restart();
