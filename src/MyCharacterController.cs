@@ -277,6 +277,8 @@ public class MyCharacterController : MonoBehaviour {
         yield return new WaitForEndOfFrame();
         int width = Screen.width;
         int height = Screen.height;
+        // The texture it replaces is released first.
+        Destroy(Globals.ScreenShotTexture);
         Globals.ScreenShotTexture = new Texture2D(width, height, TextureFormat.RGB24, false);
         Globals.ScreenShotTexture.ReadPixels(new Rect(0,0,width,height), 0, 0);
         Globals.ScreenShotTexture.Apply();

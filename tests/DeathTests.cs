@@ -52,6 +52,7 @@ public class DeathTests : TrackTest
         Assert.Equal(holder, body.parent.name);
         Assert.Equal(scaleY, body.localScale.y, 3);
         Run("wait 1.4");
+        Assert.True(shot == null); // the texture the screenshot replaced is released
         Assert.False(Visible("UI/Replay"));
         Run("wait 0.2");
         Assert.True(Visible("UI/Replay"));
