@@ -79,9 +79,9 @@ public class Blink : MonoBehaviour
 
 	public void Activate()
 	{
-		// This only resets when the object was inactive, so calling it while already shown does
-		// nothing.
-		if(!gameObject.activeSelf)
+		// This only resets when the object was inactive or deactivated, so calling it while
+		// already blinking does nothing.
+		if(!gameObject.activeSelf || m_deactivate)
 		{
 			gameObject.SetActive(true);
 			fadeValue = 0.0f;

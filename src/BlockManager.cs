@@ -351,6 +351,7 @@ public class BlockManager : MonoBehaviour {
         ZVal = 44f;
         blockIndex = 0;
         blockGroup = 1;
+        blockNo = 0;
 
         GameObject go = Instantiate(BeginnerBlock[0]) as GameObject;
         go.transform.position = new Vector3(0, 0, ZVal);

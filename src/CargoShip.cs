@@ -23,8 +23,8 @@ public class CargoShip : MonoBehaviour {
     }
 
     /// <summary>
-    /// The sign of speed sets the direction: left negates it and right takes its absolute value. A
-    /// second call with left multiplies by -1 again and flips the direction back.
+    /// The sign of speed sets the direction: left makes it negative and right takes its absolute
+    /// value.
     /// </summary>
     public void SetDirection(bool direction) {
         myTrans = transform;
@@ -35,7 +35,7 @@ public class CargoShip : MonoBehaviour {
 
         if (left) {
             art.localEulerAngles = leftRotation;
-            speed *= -1;
+            speed = -Mathf.Abs(speed);
         } else {
             speed = Mathf.Abs(speed);
             art.localEulerAngles = rightRotation;

@@ -74,11 +74,12 @@ public class CharacterShopManager
 
     /// <summary>
     /// Stops at the first unowned character in file order that costs at most the given coins. If
-    /// none qualifies, the flag ends up false; if everything is owned, both properties are left
+    /// none qualifies, or everything is owned, the flag ends up false and the name is left
     /// unchanged.
     /// </summary>
     public void HaveEnoughCoinToBuyCharacter(int coins)
     {
+        CanPlayerBuyCharacter = false;
         for (int i = 0; i < m_characterList.Count; i++)
         {
             if (!m_ownedCharacterList.Contains(m_characterList[i].CharacterName))

@@ -76,6 +76,7 @@ public class MusicManager : MonoBehaviour
 		// rising from silence.
 		audio.volume = vol;
 		playFlag = true;
+		stopFlag = false;
 	}
 	
 	public void Stop()

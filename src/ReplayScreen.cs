@@ -469,14 +469,15 @@ public class ReplayScreen : MonoBehaviour, IMenuScreen {
 		m_bIsReviveTimeStart = false;
 
 		AudioManager.Play("buttonclick");
-		// The game-over screenshot is destroyed on revive, so sharing after a revive has no
-		// texture until a new one is captured.
-		UnityEngine.Object.Destroy(Globals.ScreenShotTexture);
-		GC.Collect();
 
 		// Revive cost doubles after each use, capped at 100: 5, 10, 20, 40, 80, 100. Without
 		// enough coins the player is sent to the gold shop, returning to Replay.
 		if (m_gameController.CoinBalance >= m_iReviveCost) {
+			// The game-over screenshot is destroyed on revive, so sharing after a revive has no
+			// texture until a new one is captured.
+			UnityEngine.Object.Destroy(Globals.ScreenShotTexture);
+			GC.Collect();
+
 			GAHelper.PostCustomEvent_ST1_ST2_N_V("replay_screen", "buttons_clicked", "revive_button", 0f);
 			m_gameController.ChangeCoinBalance(m_iReviveCost * -1);
 			

@@ -64,8 +64,8 @@ public class ScoreManager : MonoBehaviour {
 
 	public void EnableAll(bool enable) {
 		for(int i = 0; i < m_rankingList.Count; ++i) {
-			m_rankingList[i].SetActive(false);
-			m_scoreGroupList[i].SetActive(false);
+			m_rankingList[i].SetActive(enable);
+			m_scoreGroupList[i].SetActive(enable);
 		}
 	}
 
