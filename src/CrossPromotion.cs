@@ -82,9 +82,8 @@ public class CrossPromotion : MonoBehaviour {
         m_image.sprite = null;
 
         if (data.Count > 0) {
-            // Uses the static PromoIndex, so the list needs at least PromoIndex+1 entries, two
-            // with the default of 1.
-            m_index = PromoIndex;
+            // Uses the static PromoIndex, wrapped to the length of the list.
+            m_index = PromoIndex % data.Count;
             m_redirectURL = data[m_index].redirectURL;
 
             // The image downloads again only when its address changed.
@@ -117,9 +116,8 @@ public class CrossPromotion : MonoBehaviour {
             // the earlier runs may keep going.
             StopCoroutine("Initialize");
             StopCoroutine("LoadImage");
-            StartCoroutine(Initialize());
-
             m_imageURL = string.Empty;
+            StartCoroutine(Initialize());
         }
     }
 

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
@@ -294,6 +295,21 @@ public class MenuTests : GameTest
         Assert.True(Visible("UI/Menu"));
         Assert.False(Visible("CrossPromotion/Canvas"));
         Assert.False(UIManager.instance.blockInput);
+    }
+
+    [Fact]
+    public void APromotionListOfOneEntryShowsThatEntry()
+    {
+        string root = Path.Combine(Path.GetTempPath(), "promo-" + System.Guid.NewGuid().ToString("N"));
+        string folder = Path.Combine(root, "promo.example", "CrossPromotions", "Android");
+        Directory.CreateDirectory(folder);
+        File.Copy(Path.Combine(WWW.root, "promo.example", "CrossPromotions", "Android", "banner_puzzle.png"), Path.Combine(folder, "banner_puzzle.png"));
+        File.WriteAllText(Path.Combine(folder, "config_android.txt"),
+            "puzzle_game,https://promo.example/CrossPromotions/Android/banner_puzzle.png,https://store.example/apps/puzzle-game\n");
+        WWW.root = root;
+        Run("wait 7");
+        Assert.Contains("OpenURL https://store.example/apps/puzzle-game", Run("tap CrossPromotion/Canvas/open"));
+        Directory.Delete(root, true);
     }
 
     [Fact]
