@@ -35,6 +35,8 @@ public class MyFriendData : MonoBehaviour
         m_indexText.Text = m_iIndex.ToString();
         m_freindNameText.Text = m_strFriendName;
         m_ScoreText.Text = m_strScore;
+
+        StartCoroutine(FetchImageUsingURL());
     }
 
     public void SetInfo(int index, string friendName, string score, Texture2D tex)
@@ -57,14 +59,20 @@ public class MyFriendData : MonoBehaviour
         WWW www = new WWW(m_strImageURL.Trim());
         yield return www;
 
-        m_friendIcon.SetTexture(www.texture);
+        if (www.error == null)
+            m_friendIcon.SetTexture(www.texture);
     }
 
     void FetchImageUsingTexture2D()
     {
         if (m_imageTex != null)
         {
+            // Resize leaves the pixels undefined, so the picture is sampled down to 50x50 first.
+            Color[] icon = new Color[50 * 50];
+            for (int i = 0; i < icon.Length; i++)
+                icon[i] = m_imageTex.GetPixelBilinear((i % 50 + 0.5f) / 50f, (i / 50 + 0.5f) / 50f);
             m_imageTex.Resize(50, 50);
+            m_imageTex.SetPixels(icon);
             m_imageTex.Apply();
             m_friendIcon.SetTexture(m_imageTex);
         }

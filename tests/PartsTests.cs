@@ -389,13 +389,19 @@ public class PartsTests : GameTest
         const string row = "UI/Leaderboard/CC/friend_list/row0/";
         MyFriendData friend = Get<MyFriendData>("UI/Leaderboard/CC/friend_list/row0");
         Texture2D picture = new Texture2D(200, 120);
+        Color red = new Color(1f, 0f, 0f), blue = new Color(0f, 0f, 1f);
+        picture.SetPixels(Enumerable.Range(0, 200 * 120).Select(i => i % 200 < 100 ? red : blue).ToArray());
         friend.SetInfo(2, "Ann", "120", picture);
         Assert.Equal(new[] { "2", "Ann", "120" }, new[] { "index", "name", "score" }.Select(t => Text(row + t)));
         Assert.Same(picture, Get<UIButton>(row + "image").Texture);
         Assert.Equal(50, picture.width);
+        Assert.Equal(new[] { red, blue }, new[] { picture.GetPixel(10, 25), picture.GetPixel(40, 25) });
 
         friend.SetInfo(3, "Bob", "90", "https://promo.example/none.png");
         Assert.Equal(new[] { "3", "Bob", "90" }, new[] { "index", "name", "score" }.Select(t => Text(row + t)));
+        friend.SetInfo(4, "Cy", "80", "https://promo.example/CrossPromotions/Android/banner_puzzle.png");
+        Run("wait 0.1");
+        Assert.Equal(128, Get<UIButton>(row + "image").Texture.width);
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 // Stand-in for the engine (UnityEngine): saved preferences, resources, and blank media that keep their state
-// (no sound, picture or animation is produced; clips the art lacks are blank ones of length 0).
+// (no sound, picture or animation is produced; a texture holds only the pixels set on it; clips the art lacks
+// are blank ones of length 0).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -179,12 +180,15 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
+        Color[] m_pixels;
+
         public Texture2D() : this(1, 1) { }
 
         public Texture2D(int width, int height)
         {
             this.width = width;
             this.height = height;
+            m_pixels = new Color[width * height];
         }
 
         public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
@@ -192,12 +196,32 @@ namespace UnityEngine
         public void ReadPixels(Rect source, int destX, int destY) { }
         public void Apply() { }
 
+        // The old pixels are not kept: the resized texture starts blank.
         public bool Resize(int newWidth, int newHeight)
         {
             width = newWidth;
             height = newHeight;
+            m_pixels = new Color[width * height];
             return true;
         }
+
+        public Color GetPixel(int x, int y) =>
+            m_pixels[Math.Clamp(y, 0, height - 1) * width + Math.Clamp(x, 0, width - 1)];
+
+        public void SetPixels(Color[] colors) => m_pixels = (Color[])colors.Clone();
+
+        // Blends the four pixels around (u, v), in 0..1 across the texture; edges are clamped.
+        public Color GetPixelBilinear(float u, float v)
+        {
+            float x = u * width - 0.5f, y = v * height - 0.5f;
+            int x0 = (int)Math.Floor(x), y0 = (int)Math.Floor(y);
+            Color bottom = Mix(GetPixel(x0, y0), GetPixel(x0 + 1, y0), x - x0);
+            Color top = Mix(GetPixel(x0, y0 + 1), GetPixel(x0 + 1, y0 + 1), x - x0);
+            return Mix(bottom, top, y - y0);
+        }
+
+        static Color Mix(Color a, Color b, float t) =>
+            new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
     }
 
     public class Sprite : Object
