@@ -38,9 +38,8 @@ public class MyGameCenterManager
 
 		if(Social.localUser.authenticated)
 		{
-			// An already signed-in user is reported as false, so callers cannot tell this case
-			// apart from a failed login.
-			AuthCallBack(false);
+			// An already signed-in user is reported as signed in.
+			AuthCallBack(true);
 			return;
 		}
 
@@ -89,20 +88,22 @@ public class MyGameCenterManager
 
 	public void GetFriendDataList(Action<UnityEngine.SocialPlatforms.IScore[]> ScoreListCallBack)
 	{
-		// A fresh list is made on each call; readers of FriendListWithScore see it empty until the
-		// scores arrive.
-		m_gcFriendList = new List<MyGCFriendData>();
+		// A fresh list is made on each call, and each load fills its own; readers of
+		// FriendListWithScore see it empty until the scores arrive.
+		List<MyGCFriendData> friendList = m_gcFriendList = new List<MyGCFriendData>();
 		Social.LoadScores(m_leaderBoardID, (score)=> {
 
 			foreach(var x in score)
 			{	
+				// A score by the local user is paired with the local user's own profile, friends or
+				// not, so GCFriendsOnLevel can pass it over.
+				if(x.userID == m_strUserID)
+					friendList.Add(new MyGCFriendData(Social.localUser, x));
 				for(int i=0;i<MyFriendList.Length;i++)
 				{
-					// A score by the local user is paired with the local user's own profile, so
-					// GCFriendsOnLevel can pass it over.
-					if(x.userID == MyFriendList[i].id || x.userID == m_strUserID)
+					if(x.userID == MyFriendList[i].id)
 					{
-						m_gcFriendList.Add(new MyGCFriendData(x.userID == m_strUserID ? Social.localUser : MyFriendList[i], x));
+						friendList.Add(new MyGCFriendData(MyFriendList[i], x));
 						break;
 					}
 				}

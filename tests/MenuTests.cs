@@ -161,7 +161,7 @@ public class MenuTests : GameTest
         MyGameCenterManager.Instance.AuthenticateUser(ok => first = ok);
         MyGameCenterManager.Instance.AuthenticateUser(ok => second = ok);
         Assert.True(first);
-        Assert.False(second);
+        Assert.True(second); // already signed in
         Assert.Equal("local-player", MyGameCenterManager.Instance.UserID);
 
         MyGameCenterManager.Instance.ReportScore();
@@ -177,6 +177,16 @@ public class MenuTests : GameTest
         Assert.Equal(new[] { "30", "56" }, markers.Select(m => m.transform.Find("friend_score").GetComponent<SpriteText>().Text));
         Assert.Equal("Cy", markers[1].transform.Find("friend_name").GetComponent<SpriteText>().Text);
         Assert.All(markers, m => Assert.Equal(3, m.transform.childCount));
+    }
+
+    [Fact]
+    public void GameCenterKeepsThePlayersOwnScoreWithoutFriends()
+    {
+        ToMenu();
+        MyGameCenterManager.Instance.AuthenticateUser(ok => { });
+        MyGameCenterManager.Instance.ReportScore();
+        MyGameCenterManager.Instance.GetFriendDataList(scores => { });
+        Assert.Equal("local-player", Assert.Single(MyGameCenterManager.Instance.FriendListWithScore).FriendProfile.id);
     }
 
     [Fact]
@@ -284,20 +294,6 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void ClosedPromotionIsNotShownAgainWhenTheGameReloadsAfterPlay()
-    {
-        Run("wait 7");
-        Assert.DoesNotContain("OpenURL", Run("tap CrossPromotion/Canvas/close"));
-        Assert.False(Visible("CrossPromotion/Canvas"));
-        Assert.False(UIManager.instance.blockInput);
-
-        Run("tap UI/Menu/TC/bg", "tap UI/GamePlay/TC/pause_button", "tap UI/Pause/bg/menu_button", "wait 4");
-        Assert.True(Visible("UI/Menu"));
-        Assert.False(Visible("CrossPromotion/Canvas"));
-        Assert.False(UIManager.instance.blockInput);
-    }
-
-    [Fact]
     public void APromotionListOfOneEntryShowsThatEntry()
     {
         string root = Path.Combine(Path.GetTempPath(), "promo-" + System.Guid.NewGuid().ToString("N"));
@@ -310,6 +306,20 @@ public class MenuTests : GameTest
         Run("wait 7");
         Assert.Contains("OpenURL https://store.example/apps/puzzle-game", Run("tap CrossPromotion/Canvas/open"));
         Directory.Delete(root, true);
+    }
+
+    [Fact]
+    public void ClosedPromotionIsNotShownAgainWhenTheGameReloadsAfterPlay()
+    {
+        Run("wait 7");
+        Assert.DoesNotContain("OpenURL", Run("tap CrossPromotion/Canvas/close"));
+        Assert.False(Visible("CrossPromotion/Canvas"));
+        Assert.False(UIManager.instance.blockInput);
+
+        Run("tap UI/Menu/TC/bg", "tap UI/GamePlay/TC/pause_button", "tap UI/Pause/bg/menu_button", "wait 4");
+        Assert.True(Visible("UI/Menu"));
+        Assert.False(Visible("CrossPromotion/Canvas"));
+        Assert.False(UIManager.instance.blockInput);
     }
 
     [Fact]
