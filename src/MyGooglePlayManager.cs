@@ -83,7 +83,7 @@ public class MyGooglePlayManager {
 	private void SighDialogComplete(AndroidDialogResult res)  {
 		// Result 0 is the first dialog button; it signs in with the first account in the device
 		// list.
-		if ((int)res == 0)  {
+		if ((int)res == 0 && GooglePlayManager.instance.deviceGoogleAccountList.Count > 0)  {
 			GooglePlayConnection.instance.connect(GooglePlayManager.instance.deviceGoogleAccountList[0]);
 		}
 	}

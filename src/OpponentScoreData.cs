@@ -51,11 +51,12 @@ public class OpponentScoreData : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The texture is replaced only once the download finishes.
+	/// The texture is replaced only once the download finishes without an error.
 	/// </summary>
 	private IEnumerator GetImage() {
 		WWW www = new WWW(m_imageURL);
 		yield return www;
-		m_image.renderer.material.mainTexture = www.texture;
+		if (www.error == null)
+			m_image.renderer.material.mainTexture = www.texture;
 	}
 }
