@@ -90,8 +90,6 @@ public class CharacterShopManager
                     CanPlayerBuyCharacter = true;
                     break;
                 }
-                else
-                    CanPlayerBuyCharacter = false;
             }
         }
     }

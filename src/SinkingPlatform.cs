@@ -81,7 +81,6 @@ public class SinkingPlatform : MonoBehaviour
 		{
 			rippleVFX.Play();
 			animation.Play("SinkingPlatformPlayerCollide");
-			playerIsThere = true;
 			startSyncing = true;
 		}
 	}
