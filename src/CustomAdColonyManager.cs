@@ -32,7 +32,7 @@ public class CustomAdColonyManager : MonoBehaviour {
 	}
 
 	public static bool IsVideoAvailable(string zone_id) {
-		return AdColony.IsVideoAvailable(zone_id) ? true : false;
+		return AdColony.IsVideoAvailable(zone_id);
 	}
 	
 	public static void ShowVideoAd(string zone_id) {
@@ -40,7 +40,7 @@ public class CustomAdColonyManager : MonoBehaviour {
 	}
 	
 	public static bool IsV4VCAvailable(string zone_id) {
-		return AdColony.IsV4VCAvailable(zone_id) ? true : false;
+		return AdColony.IsV4VCAvailable(zone_id);
 	}
 	
 	public static void ShowV4VC(bool popup_result, string zone_id) {

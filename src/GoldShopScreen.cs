@@ -77,8 +77,8 @@ public class GoldShopScreen : MonoBehaviour, IMenuScreen
 
             string[] Data_Array = line.Split(',');
 
-            GoldData goldData = new GoldData(Data_Array[0].ToString().Trim(), // 0 index product ID 
-                                              Data_Array[1].ToString().Trim(),// 1 index Item ID....
+            GoldData goldData = new GoldData(Data_Array[0].Trim(), // 0 index bundle name
+                                              Data_Array[1].Trim(),// 1 index product ID....
                                               int.Parse(Data_Array[2].Trim()));// 2 gold want to given away....
 
             goldDataList.Add(goldData);

@@ -96,7 +96,7 @@ public class IsomatricCamera : MonoBehaviour {
 				
 		// Puts the camera initDist ahead of the given player z so that ResetLastPos restores the
 		// same starting gap.
-		lastPos= new Vector3(myTransform.position.x,myTransform.position.y,playerZpos+Mathf.Abs(initDist));; 
+		lastPos= new Vector3(myTransform.position.x,myTransform.position.y,playerZpos+Mathf.Abs(initDist));
 	}
 	
 	public void ResetLastPos()

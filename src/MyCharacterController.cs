@@ -51,7 +51,7 @@ public class MyCharacterController : MonoBehaviour {
 	void Awake () {
         CharacterSpecificSFX();
 		elephant = Resources.Load("prefabs/Elephant") as GameObject;
-		charTransform = transform.Find("Character").transform;
+		charTransform = transform.Find("Character");
 		charInitScale = charTransform.localScale;
 		charInitRot = charTransform.rotation;
         // The mesh prefab is picked by Globals.SelectedCharacter, the same key that

@@ -19,7 +19,7 @@ public class MyFriendData : MonoBehaviour
     void Awake()
     {
         m_indexText = transform.Find("index").GetComponent<SpriteText>();
-        m_friendIcon = transform.Find("image").GetComponent<UIButton>(); ;
+        m_friendIcon = transform.Find("image").GetComponent<UIButton>();
         m_freindNameText = transform.Find("name").GetComponent<SpriteText>();
         m_ScoreText = transform.Find("score").GetComponent<SpriteText>();
     }

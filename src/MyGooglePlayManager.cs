@@ -31,7 +31,7 @@ public class MyGooglePlayManager {
 
 	public bool IsConnectedToGoolgePlay {
 		get {
-			return GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED ? true : false;
+			return GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED;
 		}
 	}
 	

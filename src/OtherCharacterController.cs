@@ -20,7 +20,7 @@ public class OtherCharacterController : MonoBehaviour {
 	bool m_bCheckForCollision = false;
 
 	void Awake() {
-		charTransform = transform.Find("Character").transform;
+		charTransform = transform.Find("Character");
 		m_bCheckForCollision = false;
 	}
 

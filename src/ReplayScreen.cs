@@ -202,7 +202,7 @@ public class ReplayScreen : MonoBehaviour, IMenuScreen {
 		}
 		else {
 			AndroidDialog _dialog = AndroidDialog.Create ("Mad Hop", "Are you sure you want to exit?");
-			_dialog.OnComplete += new System.Action<AndroidDialogResult>(OnDialogClose);
+			_dialog.OnComplete += OnDialogClose;
 		}
 	}
 

@@ -14,8 +14,8 @@ public class SplashController : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		fadeInWhite = transform.Find("fadein_white").GetComponent<GameNotificationEffect>() as GameNotificationEffect;
-		fadeOutWhite = transform.Find("fadeout_white").GetComponent<GameNotificationEffect>() as GameNotificationEffect;
+		fadeInWhite = transform.Find("fadein_white").GetComponent<GameNotificationEffect>();
+		fadeOutWhite = transform.Find("fadeout_white").GetComponent<GameNotificationEffect>();
 		Invoke("FadeToLogo",.1f);
 		// Stored as soon as the splash starts, so it is already set before the fade sequence
 		// finishes.
