@@ -102,8 +102,7 @@ public class BlockManager : MonoBehaviour {
                     break;
                 case 3:
                     coinValue = 2;
-                    int z = Random.Range(2, 4);
-                    blockIndex = z;
+                    blockIndex = Random.Range(2, 4);
                     blockNo++;
                     SetNewBlock();
                     break;
@@ -115,8 +114,7 @@ public class BlockManager : MonoBehaviour {
                     break;
                 case 5:
                     coinValue = 4;
-                    z = Random.Range(3, 5);
-                    blockIndex = z;
+                    blockIndex = Random.Range(3, 5);
                     blockNo++;
                     SetNewBlock();
                     break;

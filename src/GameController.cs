@@ -73,7 +73,7 @@ public class GameController : MonoBehaviour
 
         stTopScoreText = transform.Find("GamePlay/TL/top_score").GetComponent<SpriteText>();
 
-        stCoins.Text = "~" + CoinBalance.ToString();
+        stCoins.Text = Globals.GoldSymbol + CoinBalance.ToString();
 
         menu = transform.Find("Menu").gameObject;
         character = transform.Find("Character").gameObject;
@@ -299,7 +299,7 @@ public class GameController : MonoBehaviour
         PlayerPrefs.SetInt("CoinBalance", coin_bal);
         
 
-        stCoins.Text = "~" + coin_bal.ToString();
+        stCoins.Text = Globals.GoldSymbol + coin_bal.ToString();
     }
 
     #region MenuScreen and Obj Properties

@@ -81,9 +81,8 @@ public class MyGooglePlayManager {
 	}
 	
 	private void SighDialogComplete(AndroidDialogResult res)  {
-		// Result 0 is the first dialog button; it signs in with the first account in the device
-		// list.
-		if ((int)res == 0 && GooglePlayManager.instance.deviceGoogleAccountList.Count > 0)  {
+		// YES is the first dialog button; it signs in with the first account in the device list.
+		if (res == AndroidDialogResult.YES && GooglePlayManager.instance.deviceGoogleAccountList.Count > 0)  {
 			GooglePlayConnection.instance.connect(GooglePlayManager.instance.deviceGoogleAccountList[0]);
 		}
 	}

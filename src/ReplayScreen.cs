@@ -93,12 +93,9 @@ public class ReplayScreen : MonoBehaviour, IMenuScreen {
 
 		m_iAndroidFreeGiftLocalNotificationID = PlayerPrefs.GetInt ("FreeGiftLocalNotificationID", m_iAndroidFreeGiftLocalNotificationID);
 
-		String appId = string.Empty;
-		{
-			appId = "YOUR_UNITY_ADS_GAME_ID";
-			adcolonyZoneID_NormalVideo = CustomAdColonyManager.ZONE_ANDROID_NORMAL_VIDEO;
-			adcolonyZoneID_RewardedVideo = CustomAdColonyManager.ZONE_ANDROID_REWARD_VIDEO;
-		}
+		string appId = "YOUR_UNITY_ADS_GAME_ID";
+		adcolonyZoneID_NormalVideo = CustomAdColonyManager.ZONE_ANDROID_NORMAL_VIDEO;
+		adcolonyZoneID_RewardedVideo = CustomAdColonyManager.ZONE_ANDROID_REWARD_VIDEO;
 
 		if (Advertisement.isSupported) 
 		{               // If the platform is supported...
@@ -161,15 +158,15 @@ public class ReplayScreen : MonoBehaviour, IMenuScreen {
 		// Multiples of 3 take the static interstitial and never reach the video branch, so a video
 		// plays only on counts like 7, 14, 28 that are not multiples of 3; 21 gets the static one.
 		if (PlayerPrefs.GetInt("noOftimesPlayed") % 3 == 0) {
-			if (CustomChartboost.HasInterstitial("gameover_static_interstial")) {
-				CustomChartboost.ShowInterstitial("gameover_static_interstial");
+			if (CustomChartboost.HasInterstitial(CustomChartboost.GAMEOVER_SCREEN_STATIC_INTERSTITIAL)) {
+				CustomChartboost.ShowInterstitial(CustomChartboost.GAMEOVER_SCREEN_STATIC_INTERSTITIAL);
 			}
 		}
 		else if (PlayerPrefs.GetInt("noOftimesPlayed") % 7 == 0) {
 			// Chartboost video is tried first, with AdColony as the fallback when no Chartboost
 			// video is cached.
-			if (CustomChartboost.HasVideoInterstitial("gameover_normal_vid")) {
-				CustomChartboost.ShowVideoInterstitial("gameover_normal_vid");
+			if (CustomChartboost.HasVideoInterstitial(CustomChartboost.GAMEOVER_SCREEN_NORMAL_VIDEO)) {
+				CustomChartboost.ShowVideoInterstitial(CustomChartboost.GAMEOVER_SCREEN_NORMAL_VIDEO);
 			}
 			else { 
 				if (CustomAdColonyManager.IsVideoAvailable(adcolonyZoneID_NormalVideo)){
@@ -306,7 +303,7 @@ public class ReplayScreen : MonoBehaviour, IMenuScreen {
 		
 		switch (m_adType) {
 			case eVideoAdType.ChartboostRewardVideoAd:
-				bIsVideoAvailable  = CustomChartboost.HasVideoReward("gameover_reward_vid");
+				bIsVideoAvailable  = CustomChartboost.HasVideoReward(CustomChartboost.GAMEOVER_SCREEN_REWARD_VIDEO);
 				break;
 			
 			case eVideoAdType.Unity:
@@ -333,7 +330,7 @@ public class ReplayScreen : MonoBehaviour, IMenuScreen {
 			m_adType = eVideoAdType.Adcolony;
 			bIsVideoAvailable = true;
 		}
-		else if (CustomChartboost.HasVideoReward("gameover_reward_vid")) {
+		else if (CustomChartboost.HasVideoReward(CustomChartboost.GAMEOVER_SCREEN_REWARD_VIDEO)) {
 			m_adType = eVideoAdType.ChartboostRewardVideoAd;
 			bIsVideoAvailable = true;
 		}
@@ -358,8 +355,7 @@ public class ReplayScreen : MonoBehaviour, IMenuScreen {
 			PlayerPrefs.SetInt ("FreeGiftLocalNotificationID", m_iAndroidFreeGiftLocalNotificationID);
 		}
 
-		DateTime objDT = DateTime.Now;
-		timeDiff = objDT - giftTime;
+		timeDiff = DateTime.Now - giftTime;
 		// Example: a 30-minute wait with 10 minutes elapsed leaves 20 minutes. timeLeft goes
 		// negative once the wait has passed, but that case is taken by the first branch of
 		// DisplayResultScreen.
@@ -441,7 +437,7 @@ public class ReplayScreen : MonoBehaviour, IMenuScreen {
 				break;
 
 			case eVideoAdType.ChartboostRewardVideoAd:
-				CustomChartboost.ShowVideoReward("gameover_reward_vid");
+				CustomChartboost.ShowVideoReward(CustomChartboost.GAMEOVER_SCREEN_REWARD_VIDEO);
 				break;
 
 			case eVideoAdType.Adcolony:
