@@ -199,7 +199,7 @@ public class BlockManager : MonoBehaviour {
     /// </summary>
     void SetNewBlock() {
         GameObject newBlock;
-        Block newBlockManager;
+        Block block;
 
         switch (blockIndex) {
             case 1:
@@ -220,15 +220,15 @@ public class BlockManager : MonoBehaviour {
                 blocksInScene.Add(newBlock);
                 newBlock.transform.position = new Vector3(0, 0, ZVal);
 
-                newBlockManager = newBlock.GetComponent<Block>();
-                newBlockManager.Init();
-                newBlockManager.playerCharacter = playerCharacter;
-                newBlockManager.manager = this;
+                block = newBlock.GetComponent<Block>();
+                block.Init();
+                block.playerCharacter = playerCharacter;
+                block.manager = this;
 
                 if (!Globals.IsGameInMultiplayerMode) {
-                    newBlockManager.GenerateCoin();
+                    block.GenerateCoin();
                 } else {
-                    newBlockManager.ObstaclesFourLane();
+                    block.ObstaclesFourLane();
                 }
                 // Only the Beginner case advances blockIndex here; SpawnBlock sets it fresh before
                 // each call anyway.
@@ -249,15 +249,15 @@ public class BlockManager : MonoBehaviour {
                 blocksInScene.Add(newBlock);
                 newBlock.transform.position = new Vector3(0, 0, ZVal);
 
-                newBlockManager = newBlock.GetComponent<Block>();
-                newBlockManager.Init();
-                newBlockManager.playerCharacter = playerCharacter;
-                newBlockManager.manager = this;
+                block = newBlock.GetComponent<Block>();
+                block.Init();
+                block.playerCharacter = playerCharacter;
+                block.manager = this;
 
                 if (!Globals.IsGameInMultiplayerMode) {
-                    newBlockManager.GenerateCoin();
+                    block.GenerateCoin();
                 } else {
-                    newBlockManager.ObstaclesFourLane();
+                    block.ObstaclesFourLane();
                 }
                 break;
 
@@ -275,15 +275,15 @@ public class BlockManager : MonoBehaviour {
                 blocksInScene.Add(newBlock);
                 newBlock.transform.position = new Vector3(0, 0, ZVal);
 
-                newBlockManager = newBlock.GetComponent<Block>();
-                newBlockManager.Init();
-                newBlockManager.playerCharacter = playerCharacter;
-                newBlockManager.manager = this;
+                block = newBlock.GetComponent<Block>();
+                block.Init();
+                block.playerCharacter = playerCharacter;
+                block.manager = this;
 
                 if (!Globals.IsGameInMultiplayerMode) {
-                    newBlockManager.GenerateCoin();
+                    block.GenerateCoin();
                 } else {
-                    newBlockManager.ObstaclesFourLane();
+                    block.ObstaclesFourLane();
                 }
                 break;
 
@@ -301,15 +301,15 @@ public class BlockManager : MonoBehaviour {
                 blocksInScene.Add(newBlock);
                 newBlock.transform.position = new Vector3(0, 0, ZVal);
 
-                newBlockManager = newBlock.GetComponent<Block>();
-                newBlockManager.Init();
-                newBlockManager.playerCharacter = playerCharacter;
-                newBlockManager.manager = this;
+                block = newBlock.GetComponent<Block>();
+                block.Init();
+                block.playerCharacter = playerCharacter;
+                block.manager = this;
 
                 if (!Globals.IsGameInMultiplayerMode) {
-                    newBlockManager.GenerateCoin();
+                    block.GenerateCoin();
                 } else {
-                    newBlockManager.ObstaclesFourLane();
+                    block.ObstaclesFourLane();
                 }
                 break;
 
@@ -327,15 +327,15 @@ public class BlockManager : MonoBehaviour {
                 blocksInScene.Add(newBlock);
                 newBlock.transform.position = new Vector3(0, 0, ZVal);
 
-                newBlockManager = newBlock.GetComponent<Block>();
-                newBlockManager.Init();
-                newBlockManager.playerCharacter = playerCharacter;
-                newBlockManager.manager = this;
+                block = newBlock.GetComponent<Block>();
+                block.Init();
+                block.playerCharacter = playerCharacter;
+                block.manager = this;
 
                 if (!Globals.IsGameInMultiplayerMode) {
-                    newBlockManager.GenerateCoin();
+                    block.GenerateCoin();
                 } else {
-                    newBlockManager.ObstaclesFourLane();
+                    block.ObstaclesFourLane();
                 }
                 break;
         }
@@ -353,9 +353,9 @@ public class BlockManager : MonoBehaviour {
 
         GameObject go = Instantiate(BeginnerBlock[0]) as GameObject;
         go.transform.position = new Vector3(0, 0, ZVal);
-        Block goManager = go.GetComponent<Block>();
-        goManager.playerCharacter = playerCharacter;
-        goManager.manager = this;
+        Block block = go.GetComponent<Block>();
+        block.playerCharacter = playerCharacter;
+        block.manager = this;
         blocksInScene.Add(go);
         BeginnerBlock.RemoveAt(0);
         blockIndex++;
@@ -363,9 +363,9 @@ public class BlockManager : MonoBehaviour {
         go = Instantiate(BeginnerBlock[0]) as GameObject;
         ZVal += BlockSize;
         go.transform.position = new Vector3(0, 0, ZVal);
-        goManager = go.GetComponent<Block>();
-        goManager.playerCharacter = playerCharacter;
-        goManager.manager = this;
+        block = go.GetComponent<Block>();
+        block.playerCharacter = playerCharacter;
+        block.manager = this;
         blocksInScene.Add(go);
         BeginnerBlock.RemoveAt(0);
         blockIndex++;

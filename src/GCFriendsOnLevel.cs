@@ -44,8 +44,8 @@ public class GCFriendsOnLevel : MonoBehaviour
                                     m_friendsScores.Add(friendScore);
                                     // The marker's z is the score plus 44; a score of 100 puts it
                                     // at z 144.
-                                    float coinPos = 44 + friendScore;
-                                    GameObject friend = Instantiate(m_friendPrefab, new Vector3(-3, 1.5f, coinPos), Quaternion.identity) as GameObject;
+                                    float markerZ = 44 + friendScore;
+                                    GameObject friend = Instantiate(m_friendPrefab, new Vector3(-3, 1.5f, markerZ), Quaternion.identity) as GameObject;
                                     SpriteText friendNameText = friend.transform.Find("friend_name").GetComponent<SpriteText>();
                                     friendNameText.Text = friendName;
 
@@ -55,11 +55,11 @@ public class GCFriendsOnLevel : MonoBehaviour
                                     int randomIdx = UnityEngine.Random.Range(0, CharacterShopManager.Instance.CharacterList.Count);
                                     string charName = CharacterShopManager.Instance.GetCharacterName(randomIdx);
 
-                                    GameObject Character = (GameObject)Instantiate(Resources.Load("Characters/" + charName));
-                                    Character.transform.parent = friend.transform;
-                                    Character.transform.localPosition = new Vector3(0f, -0.68f, 0f);
-                                    Character.transform.localScale = new Vector3(2f, 2f, 2f);
-                                    Character.transform.rotation = Quaternion.Euler(0, 150, 0);
+                                    GameObject character = (GameObject)Instantiate(Resources.Load("Characters/" + charName));
+                                    character.transform.parent = friend.transform;
+                                    character.transform.localPosition = new Vector3(0f, -0.68f, 0f);
+                                    character.transform.localScale = new Vector3(2f, 2f, 2f);
+                                    character.transform.rotation = Quaternion.Euler(0, 150, 0);
                                     m_friendsList.Add(friend);
                                 }                  
                             }

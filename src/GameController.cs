@@ -47,7 +47,7 @@ public class GameController : MonoBehaviour
 
     private IMenuScreen m_currentMenuScreen;
 
-    private MusicManager mm;
+    private MusicManager musicManager;
 
     private ScoreManager m_scoreManager;
 
@@ -63,7 +63,7 @@ public class GameController : MonoBehaviour
 
         cam = GameObject.Find("IsomatricCamera").GetComponent<IsomatricCamera>();
         blockManager = GameObject.Find("BlockManager").GetComponent<BlockManager>();
-        mm = GameObject.Find("music").GetComponent<MusicManager>();
+        musicManager = GameObject.Find("music").GetComponent<MusicManager>();
 
         //fade effect for the transition or notification
         fadeInWhite = transform.Find("fadein_white").GetComponent<GameNotificationEffect>();
@@ -203,10 +203,10 @@ public class GameController : MonoBehaviour
     {
         // The replay screen is shown after a delay, 1.5 seconds by default, so the end of the run
         // stays visible first.
-        Invoke("DispplayReplayScreen", time);
+        Invoke("DisplayReplayScreen", time);
     }
 
-    private void DispplayReplayScreen()
+    private void DisplayReplayScreen()
     {
         GAHelper.PostCustomEvent_ST1_ST2_N_V("gameplay", "aftergame_jump_distance", "final_jump_distance", currentScore);
       
@@ -215,7 +215,7 @@ public class GameController : MonoBehaviour
 
          // The score is sent to the leaderboard only while signed in to Google Play; otherwise
          // nothing is submitted.
-         if(MyGooglePlayManager.Instance.IsConnectedToGoolgePlay)
+         if(MyGooglePlayManager.Instance.IsConnectedToGooglePlay)
         {
             SA_Singleton<GooglePlayManager>.instance.SubmitScoreById(Globals.LeaderboardID, CurrentScore);
         }

@@ -42,8 +42,8 @@ public class GameNotificationEffect : MonoBehaviour
 	private SpriteRoot[] srNodes = null;
 	private SpriteText[] stNodes = null;
 	private int ctr = 0;
-	private float tempTime = 0;
-	private Vector3 tpos = Vector3.zero;
+	private float idleStartTime = 0;
+	private Vector3 targetPos = Vector3.zero;
 	private bool m_disableOnComplete = true;
 	private Action m_callback = null;
 	private bool m_bEnabled = false;
@@ -68,7 +68,7 @@ public class GameNotificationEffect : MonoBehaviour
 		srNodes = GetComponentsInChildren<SpriteRoot>(true);
 		stNodes = GetComponentsInChildren<SpriteText>(true);
 
-		tempTime = Time.time;
+		idleStartTime = Time.time;
 
 		// Indexes effects[step] without a bounds check, so the effects array must hold at least
 		// one entry.
@@ -88,9 +88,9 @@ public class GameNotificationEffect : MonoBehaviour
 		{
 			// The target x is scaled by 0.9 and y and z come from this object, so only the x
 			// position moves.
-			tpos = effects[step].translateTarget.position * 0.9f;
-			tpos.y = transform.position.y;
-			tpos.z = transform.position.z;
+			targetPos = effects[step].translateTarget.position * 0.9f;
+			targetPos.y = transform.position.y;
+			targetPos.z = transform.position.z;
 		}
 	}
 	
@@ -109,9 +109,9 @@ public class GameNotificationEffect : MonoBehaviour
 		{
 			// The lerp eases toward the target and never quite arrives, so the step ends within
 			// 0.1 units of it.
-			transform.position = Vector3.Lerp(transform.position, tpos, Time.deltaTime * effects[step].flySpeed);
+			transform.position = Vector3.Lerp(transform.position, targetPos, Time.deltaTime * effects[step].flySpeed);
 			
-			if(Mathf.Abs((transform.position-tpos).magnitude) <= 0.1f)
+			if(Mathf.Abs((transform.position-targetPos).magnitude) <= 0.1f)
 			{
 				// Each move to a new step sets up what that step needs: the idle start time, the
 				// fade start value, or the fly or translate target.
@@ -122,13 +122,13 @@ public class GameNotificationEffect : MonoBehaviour
 					return;
 				}
 				if(effects[step].state == EffectTransition.eTransitionState.StayIdle)
-					tempTime = Time.time;
+					idleStartTime = Time.time;
 				
 				if(effects[step].state == EffectTransition.eTransitionState.FadeIn || effects[step].state == EffectTransition.eTransitionState.FadeOut)
 					m_fade = effects[step].fadeFrom;
 				
 				if(effects[step].state == EffectTransition.eTransitionState.Fly)
-					tpos = transform.position + effects[step].flyTarget;
+					targetPos = transform.position + effects[step].flyTarget;
 
 				if(effects[step].state == EffectTransition.eTransitionState.Translate)
 					SetTranslateTarget();
@@ -137,10 +137,10 @@ public class GameNotificationEffect : MonoBehaviour
 		}
 		if(effects[step].state == EffectTransition.eTransitionState.Translate)
 		{
-			transform.position = Vector3.Lerp(transform.position, tpos, Time.deltaTime * effects[step].translateSpeed);
+			transform.position = Vector3.Lerp(transform.position, targetPos, Time.deltaTime * effects[step].translateSpeed);
 			
 			// Translate ends within 0.01 units, a tighter threshold than Fly uses.
-			if(Mathf.Abs((transform.position-tpos).magnitude) <= 0.01f)
+			if(Mathf.Abs((transform.position-targetPos).magnitude) <= 0.01f)
 			{
 				step++;
 				if(step >= effects.Length)
@@ -149,13 +149,13 @@ public class GameNotificationEffect : MonoBehaviour
 					return;
 				}
 				if(effects[step].state == EffectTransition.eTransitionState.StayIdle)
-					tempTime = Time.time;
+					idleStartTime = Time.time;
 				
 				if(effects[step].state == EffectTransition.eTransitionState.FadeIn || effects[step].state == EffectTransition.eTransitionState.FadeOut)
 					m_fade = effects[step].fadeFrom;
 				
 				if(effects[step].state == EffectTransition.eTransitionState.Fly)
-					tpos = transform.position + effects[step].flyTarget;
+					targetPos = transform.position + effects[step].flyTarget;
 
 				if(effects[step].state == EffectTransition.eTransitionState.Translate)
 					SetTranslateTarget();
@@ -175,13 +175,13 @@ public class GameNotificationEffect : MonoBehaviour
 					return;
 				}
 				if(effects[step].state == EffectTransition.eTransitionState.StayIdle)
-					tempTime = Time.time;
+					idleStartTime = Time.time;
 				
 				if(effects[step].state == EffectTransition.eTransitionState.FadeIn || effects[step].state == EffectTransition.eTransitionState.FadeOut)
 					m_fade = effects[step].fadeFrom;
 
 				if(effects[step].state == EffectTransition.eTransitionState.Fly)
-					tpos = transform.position + effects[step].flyTarget;
+					targetPos = transform.position + effects[step].flyTarget;
 
 				if(effects[step].state == EffectTransition.eTransitionState.Translate)
 					SetTranslateTarget();
@@ -192,7 +192,7 @@ public class GameNotificationEffect : MonoBehaviour
 		{
 			// Idle time is measured with scaled Time.time, so the wait stretches when the game is
 			// slowed or paused.
-			if(Time.time >= tempTime + effects[step].idleTime)
+			if(Time.time >= idleStartTime + effects[step].idleTime)
 			{
 				step++;
 				if(step >= effects.Length)
@@ -201,13 +201,13 @@ public class GameNotificationEffect : MonoBehaviour
 					return;
 				}
 				if(effects[step].state == EffectTransition.eTransitionState.StayIdle)
-					tempTime = Time.time;
+					idleStartTime = Time.time;
 				
 				if(effects[step].state == EffectTransition.eTransitionState.FadeIn || effects[step].state == EffectTransition.eTransitionState.FadeOut)
 					m_fade = effects[step].fadeFrom;
 				
 				if(effects[step].state == EffectTransition.eTransitionState.Fly)
-					tpos = transform.position + effects[step].flyTarget;
+					targetPos = transform.position + effects[step].flyTarget;
 
 				if(effects[step].state == EffectTransition.eTransitionState.Translate)
 					SetTranslateTarget();
@@ -247,13 +247,13 @@ public class GameNotificationEffect : MonoBehaviour
 					return;
 				}
 				if(effects[step].state == EffectTransition.eTransitionState.StayIdle)
-					tempTime = Time.time;
+					idleStartTime = Time.time;
 				
 				if(effects[step].state == EffectTransition.eTransitionState.FadeIn || effects[step].state == EffectTransition.eTransitionState.FadeOut)
 					m_fade = effects[step].fadeFrom;
 				
 				if(effects[step].state == EffectTransition.eTransitionState.Fly)
-					tpos = transform.position + effects[step].flyTarget;
+					targetPos = transform.position + effects[step].flyTarget;
 
 				if(effects[step].state == EffectTransition.eTransitionState.Translate)
 					SetTranslateTarget();
@@ -293,13 +293,13 @@ public class GameNotificationEffect : MonoBehaviour
 					return;
 				}
 				if(effects[step].state == EffectTransition.eTransitionState.StayIdle)
-					tempTime = Time.time;
+					idleStartTime = Time.time;
 				
 				if(effects[step].state == EffectTransition.eTransitionState.FadeIn || effects[step].state == EffectTransition.eTransitionState.FadeOut)
 					m_fade = effects[step].fadeFrom;
 				
 				if(effects[step].state == EffectTransition.eTransitionState.Fly)
-					tpos = transform.position + effects[step].flyTarget;
+					targetPos = transform.position + effects[step].flyTarget;
 
 				if(effects[step].state == EffectTransition.eTransitionState.Translate)
 					SetTranslateTarget();
@@ -338,10 +338,10 @@ public class GameNotificationEffect : MonoBehaviour
 			m_fade = effects[step].fadeFrom;
 		
 		if(effects[step].state == EffectTransition.eTransitionState.StayIdle)
-			tempTime = Time.time;
+			idleStartTime = Time.time;
 		
 		if(effects[step].state == EffectTransition.eTransitionState.Fly)
-			tpos = transform.position + effects[step].flyTarget;
+			targetPos = transform.position + effects[step].flyTarget;
 		
 		if(effects[step].state == EffectTransition.eTransitionState.Translate)
 			SetTranslateTarget();

@@ -48,7 +48,7 @@ public class GenericPopup : MonoBehaviour {
         m_noButton.SetValueChangedDelegate(NoButtonDelegate);
 
         // Awake hides the popup at once, so it stays hidden until ShowPopup is called.
-        ClosePopop();
+        ClosePopup();
     }
     
     /// <summary>
@@ -62,10 +62,10 @@ public class GenericPopup : MonoBehaviour {
         }   
 
         AudioManager.Play("buttonclick");
-        ClosePopop();
+        ClosePopup();
     }
 
-    private static void ClosePopop()
+    private static void ClosePopup()
     {       
         m_confirmButton.gameObject.SetActive(false);
         m_yesButton.gameObject.SetActive(false);
@@ -78,7 +78,7 @@ public class GenericPopup : MonoBehaviour {
     {
         // Each button closes the popup before calling the callback, so the callback may open a new
         // popup without it being hidden straight away.
-        ClosePopop();
+        ClosePopup();
        
         if(m_callback != null)
         {
@@ -88,7 +88,7 @@ public class GenericPopup : MonoBehaviour {
 
     void BuyButtonDelegate(IUIObject obj)
     {
-        ClosePopop();
+        ClosePopup();
 
         if (m_callback != null)
         {
@@ -98,7 +98,7 @@ public class GenericPopup : MonoBehaviour {
 
     void YesButtonDelegate(IUIObject obj)
     {
-        ClosePopop();
+        ClosePopup();
         if (m_callback != null)
         {
             // Yes/No callbacks receive "yes" or "no"; the confirm button passes an empty string.
@@ -108,7 +108,7 @@ public class GenericPopup : MonoBehaviour {
 
     void NoButtonDelegate(IUIObject obj)
     {
-        ClosePopop();
+        ClosePopup();
         if (m_callback != null)
         {
             m_callback("no");
@@ -154,6 +154,6 @@ public class GenericPopup : MonoBehaviour {
 
     public static void HidePopup()
     {
-        ClosePopop();
+        ClosePopup();
     }
 }

@@ -135,7 +135,7 @@ public class MainMenuScreen : MonoBehaviour, IMenuScreen
         if (Application.internetReachability == NetworkReachability.ReachableViaCarrierDataNetwork ||
             Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork)
         {
-            if (MyGooglePlayManager.Instance.IsConnectedToGoolgePlay)
+            if (MyGooglePlayManager.Instance.IsConnectedToGooglePlay)
             {
                 SA_Singleton<GooglePlayManager>.instance.ShowLeaderBoardById(Globals.LeaderboardID);
             }

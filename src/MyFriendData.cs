@@ -13,14 +13,14 @@ public class MyFriendData : MonoBehaviour
 
     SpriteText m_indexText;
     UIButton m_friendIcon;
-    SpriteText m_freindNameText;
+    SpriteText m_friendNameText;
     SpriteText m_ScoreText;
 
     void Awake()
     {
         m_indexText = transform.Find("index").GetComponent<SpriteText>();
         m_friendIcon = transform.Find("image").GetComponent<UIButton>();
-        m_freindNameText = transform.Find("name").GetComponent<SpriteText>();
+        m_friendNameText = transform.Find("name").GetComponent<SpriteText>();
         m_ScoreText = transform.Find("score").GetComponent<SpriteText>();
     }
 
@@ -33,7 +33,7 @@ public class MyFriendData : MonoBehaviour
         m_imageTex = null;
 
         m_indexText.Text = m_iIndex.ToString();
-        m_freindNameText.Text = m_strFriendName;
+        m_friendNameText.Text = m_strFriendName;
         m_ScoreText.Text = m_strScore;
 
         StartCoroutine(FetchImageUsingURL());
@@ -48,7 +48,7 @@ public class MyFriendData : MonoBehaviour
         m_strImageURL = string.Empty;
 
         m_indexText.Text = m_iIndex.ToString();
-        m_freindNameText.Text = m_strFriendName;
+        m_friendNameText.Text = m_strFriendName;
         m_ScoreText.Text = m_strScore;
 
         FetchImageUsingTexture2D();

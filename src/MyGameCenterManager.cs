@@ -83,7 +83,7 @@ public class MyGameCenterManager
 	{
 		LoadFriendCallBack = callback;
 		// The callback field is overwritten on each call, so only the latest caller is notified.
-		Social.localUser.LoadFriends(( succes)=>{ LoadFriendCallBack(succes);	});
+		Social.localUser.LoadFriends(( success)=>{ LoadFriendCallBack(success);	});
 	}
 
 	public void GetFriendDataList(Action<UnityEngine.SocialPlatforms.IScore[]> ScoreListCallBack)
@@ -91,26 +91,26 @@ public class MyGameCenterManager
 		// A fresh list is made on each call, and each load fills its own; readers of
 		// FriendListWithScore see it empty until the scores arrive.
 		List<MyGCFriendData> friendList = m_gcFriendList = new List<MyGCFriendData>();
-		Social.LoadScores(m_leaderBoardID, (score)=> {
+		Social.LoadScores(m_leaderBoardID, (scores)=> {
 
-			foreach(var x in score)
+			foreach(var score in scores)
 			{	
 				// A score by the local user is paired with the local user's own profile, friends or
 				// not, so GCFriendsOnLevel can pass it over.
-				if(x.userID == m_strUserID)
-					friendList.Add(new MyGCFriendData(Social.localUser, x));
+				if(score.userID == m_strUserID)
+					friendList.Add(new MyGCFriendData(Social.localUser, score));
 				for(int i=0;i<MyFriendList.Length;i++)
 				{
-					if(x.userID == MyFriendList[i].id)
+					if(score.userID == MyFriendList[i].id)
 					{
-						friendList.Add(new MyGCFriendData(MyFriendList[i], x));
+						friendList.Add(new MyGCFriendData(MyFriendList[i], score));
 						break;
 					}
 				}
 			}
 
 			// The callback gets every leaderboard score, not only the filtered friend entries.
-			ScoreListCallBack(score);
+			ScoreListCallBack(scores);
 		});
 	}
 

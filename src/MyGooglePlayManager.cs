@@ -29,7 +29,7 @@ public class MyGooglePlayManager {
 		}
 	}
 
-	public bool IsConnectedToGoolgePlay {
+	public bool IsConnectedToGooglePlay {
 		get {
 			return GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED;
 		}
@@ -77,10 +77,10 @@ public class MyGooglePlayManager {
 		}
 		
 		AndroidDialog dialog = AndroidDialog.Create("Accounts Loaded", accountsString, "Sign With Fitst one", "Do Nothing");
-		dialog.OnComplete += SighDialogComplete;
+		dialog.OnComplete += SignDialogComplete;
 	}
 	
-	private void SighDialogComplete(AndroidDialogResult res)  {
+	private void SignDialogComplete(AndroidDialogResult res)  {
 		// YES is the first dialog button; it signs in with the first account in the device list.
 		if (res == AndroidDialogResult.YES && GooglePlayManager.instance.deviceGoogleAccountList.Count > 0)  {
 			GooglePlayConnection.instance.connect(GooglePlayManager.instance.deviceGoogleAccountList[0]);

@@ -17,7 +17,7 @@ public class ReplayScreen : MonoBehaviour, IMenuScreen {
 	private UIButton	m_reviveButton,
 						m_replayButton,
 						m_leaderboardButton,
-						m_settingButtons,
+						m_settingsButton,
 						m_freeVideoButton,
 						m_rateUsButton,
 						m_shareButton,
@@ -61,7 +61,7 @@ public class ReplayScreen : MonoBehaviour, IMenuScreen {
 		m_reviveButton 				= transform.Find("revive/revive_button").GetComponent<UIButton>();
 		m_replayButton 				= transform.Find("BC/bottom_panel/replay_button").GetComponent<UIButton>();
 		m_leaderboardButton 		= transform.Find("BC/bottom_panel/leaderboard_button").GetComponent<UIButton>();
-		m_settingButtons 			= transform.Find("BC/bottom_panel/settings_button").GetComponent<UIButton>();
+		m_settingsButton 			= transform.Find("BC/bottom_panel/settings_button").GetComponent<UIButton>();
 		m_rateUsButton 				= transform.Find("rateus/rateus_button").GetComponent<UIButton>();
 		m_shareButton 				= transform.Find("BC/bottom_panel/share_button").GetComponent<UIButton>();
 		m_screenshotImage 			= transform.Find("CC/bg_image/image").GetComponent<UIButton>();
@@ -80,12 +80,12 @@ public class ReplayScreen : MonoBehaviour, IMenuScreen {
 		m_reviveButton.SetValueChangedDelegate (ReviveButtonDelegate);
 		m_replayButton.SetValueChangedDelegate (ReplayButtonDelegate);
 		m_leaderboardButton.SetValueChangedDelegate (LeaderboardButtonDelegate);
-		m_settingButtons.SetValueChangedDelegate (SettingsButtonDelegate);
+		m_settingsButton.SetValueChangedDelegate (SettingsButtonDelegate);
 		m_rateUsButton.SetValueChangedDelegate (RateUsDelegate);
 		m_shareButton.SetValueChangedDelegate (ShareButtonDelegate);
 		m_freeGiftButton.SetValueChangedDelegate (FreeGiftButtonDelegate);
 		m_bgButton.SetValueChangedDelegate (CloseButtonDelegate);
-		m_characterButton.SetValueChangedDelegate (CharacterButtonButtonDelegate);
+		m_characterButton.SetValueChangedDelegate (CharacterButtonDelegate);
 		m_freeVideoButton.SetValueChangedDelegate (WatchVideoDelegate);
 
 		m_imageObject.SetActive (false);
@@ -252,7 +252,7 @@ public class ReplayScreen : MonoBehaviour, IMenuScreen {
 		m_replayButton.gameObject.SetActive (enable);	
 		m_shareButton.gameObject.SetActive (enable);	
 		m_leaderboardButton.gameObject.SetActive (enable);	
-		m_settingButtons.gameObject.SetActive (enable);	
+		m_settingsButton.gameObject.SetActive (enable);	
 		m_rateusObject.SetActive (enable);	
 		m_freeGiftObject.SetActive (enable);	
 		m_characterselectionObject.SetActive (enable);	
@@ -264,7 +264,7 @@ public class ReplayScreen : MonoBehaviour, IMenuScreen {
 		m_replayButton.gameObject.SetActive (enable);	
 		m_shareButton.gameObject.SetActive (enable);	
 		m_leaderboardButton.gameObject.SetActive (enable);	
-		m_settingButtons.gameObject.SetActive (enable);	
+		m_settingsButton.gameObject.SetActive (enable);	
 		if (IsVideoAdAvailable()) {
 			m_rewardVideoObj.SetActive (enable);	
 		}
@@ -490,7 +490,7 @@ public class ReplayScreen : MonoBehaviour, IMenuScreen {
 		}
 	}
 
-	public bool IsGiftRecieved { get; set; }
+	public bool IsGiftReceived { get; set; }
 
 	public TimeSpan GetTimeLeftForGift() {
 		this.GiftBoxTimer ();
@@ -509,7 +509,7 @@ public class ReplayScreen : MonoBehaviour, IMenuScreen {
 		}
 		else {
 			GAHelper.PostCustomEvent_ST1_ST2_N_V("replay_screen", "buttons_clicked", "leaderboards_button", 0f);
-			if (MyGooglePlayManager.Instance.IsConnectedToGoolgePlay) {
+			if (MyGooglePlayManager.Instance.IsConnectedToGooglePlay) {
 				GooglePlayManager.instance.ShowLeaderBoardById(Globals.LeaderboardID);
 			}
 			else {
@@ -588,7 +588,7 @@ public class ReplayScreen : MonoBehaviour, IMenuScreen {
 		GAHelper.PostCustomEvent_ST1_ST2_N_V("replay_screen", "buttons_clicked", "watch_videoad_for_coins_button", 0f);
 	}
 
-	private void CharacterButtonButtonDelegate (IUIObject obj) {
+	private void CharacterButtonDelegate (IUIObject obj) {
 		AudioManager.Play ("buttonclick");
 
 		m_gameController.CharacterSelectionScreenObj.ListScrollerObj.SetInitialPosition (CharacterShopManager.Instance.CanBuyCharacterName);

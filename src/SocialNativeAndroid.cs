@@ -12,11 +12,11 @@ public class SocialNativeAndroid : MonoBehaviour
 	//--------------------------------------
 	public void PostScreenShot(Texture2D tex)
 	{
-		string tittle = "Mad Hop";
+		string title = "Mad Hop";
 		string message = "Play #MadHopGame . My Top is " + Globals.HighScore +". AppStore: https://links.example/ios  GooglePlay: https://links.example/android";
 		string package = "com.privalor.madhop";
 		// The last argument is passed as the package filter for the share intent.
-		AndroidSocialGate.StartShareIntent(tittle, message, tex, package);
+		AndroidSocialGate.StartShareIntent(title, message, tex, package);
 
 	}
 }

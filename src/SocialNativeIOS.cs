@@ -14,8 +14,8 @@ public class SocialNativeIOS : MonoBehaviour
 	void Awake () 
 	{
 		// Facebook and Twitter results share one success and one failure handler.
-		IOSSocialManager.instance.addEventListener("facebook_post_success", OnPostSuccses);
-		IOSSocialManager.instance.addEventListener("twitter_post_success", OnPostSuccses);
+		IOSSocialManager.instance.addEventListener("facebook_post_success", OnPostSuccess);
+		IOSSocialManager.instance.addEventListener("twitter_post_success", OnPostSuccess);
 		
 		IOSSocialManager.instance.addEventListener("facebook_post_failed", OnPostFailed);
 		IOSSocialManager.instance.addEventListener("twitter_post_failed", OnPostFailed);
@@ -91,7 +91,7 @@ public class SocialNativeIOS : MonoBehaviour
 	private void OnPostFailed() {
 	}
 	
-	private void OnPostSuccses() {
+	private void OnPostSuccess() {
 		AudioManager.Play ("buttonclick");
 	}
 	

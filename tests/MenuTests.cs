@@ -145,7 +145,7 @@ public class MenuTests : GameTest
         string shown = Run("net off", "tap " + (fromReplay ? ReplayBottom : Bottom) + "leaderboard_button", "show");
         Assert.Contains("popup: No Internet | Please connect To Internet |  [confirm_button]", shown);
         Assert.DoesNotContain("Leaderboard", shown);
-        Assert.False(MyGooglePlayManager.Instance.IsConnectedToGoolgePlay);
+        Assert.False(MyGooglePlayManager.Instance.IsConnectedToGooglePlay);
     }
 
     [Fact]
