@@ -15,9 +15,6 @@ public class CargoShip : MonoBehaviour {
     public Transform art;
     public bool left = true;
 
-    public CargoShip() {
-    }
-
     private void Awake() {
         myTrans = transform;
     }

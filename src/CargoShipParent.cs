@@ -10,9 +10,6 @@ public class CargoShipParent : MonoBehaviour {
     private bool left;
     private List<GameObject> cargoship = new List<GameObject>();
 
-    public CargoShipParent() {
-    }
-
     private void Start() {
         myTrans = transform;
 

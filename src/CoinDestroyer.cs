@@ -4,9 +4,6 @@ using UnityEngine;
 /// Removes any coin tagged "coin" that enters this trigger.
 /// </summary>
 public class CoinDestroyer : MonoBehaviour {
-    public CoinDestroyer() {
-    }
-
     private void Start() {
     }
 

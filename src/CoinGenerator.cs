@@ -3,9 +3,6 @@ using UnityEngine;
 public class CoinGenerator : MonoBehaviour {
     public GameObject coin;
 
-    public CoinGenerator() {
-    }
-
     private void Awake() {
     }
 

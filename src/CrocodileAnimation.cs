@@ -4,9 +4,6 @@ using UnityEngine;
 /// A random delay of 0.1 to 0.75 seconds keeps several crocodiles from animating in step.
 /// </summary>
 public class CrocodileAnimation : MonoBehaviour {
-    public CrocodileAnimation() {
-    }
-
     private void Start() {
         Invoke("PlayAnimation", Random.Range(0.1f, 0.75f));
     }

@@ -25,8 +25,6 @@ public class CrossPromotion : MonoBehaviour {
         public string id;
         public string imageURL;
         public string redirectURL;
-        public PromoData() {
-        }
     }
 
     private List<PromoData> data = new List<PromoData>();

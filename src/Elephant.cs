@@ -11,9 +11,6 @@ public class Elephant : MonoBehaviour {
     private bool moveDown;
     private MyCharacterController myCharacterController;
 
-    public Elephant() {
-    }
-
     private void Start() {
         myCharacterController = GameObject.Find("MyCharacter").GetComponent<MyCharacterController>();
 

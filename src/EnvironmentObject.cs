@@ -1,6 +1,10 @@
 using UnityEngine;
 using System.Collections.Generic;
 
+/// <summary>
+/// Scenery piece that spawns a tree child, scales at random, and moves to a random x on the
+/// side of the track where it was placed.
+/// </summary>
 public class EnvironmentObject : MonoBehaviour {
     private Transform myTrans;
     private Transform playerTrans;
@@ -18,10 +22,6 @@ public class EnvironmentObject : MonoBehaviour {
     public bool posRandomization = true;
     public float minSize;
     public float maxSize;
-    /// <summary>
-    /// Scenery piece that spawns a tree child, scales at random, and moves to a random x on the
-    /// side of the track where it was placed.
-    /// </summary>
     private static Dictionary<string, int> cp;
 
     void Start() {

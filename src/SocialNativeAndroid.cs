@@ -5,8 +5,6 @@ using UnityEngine;
 /// </summary>
 public class SocialNativeAndroid : MonoBehaviour
 {
-	public SocialNativeAndroid ()
-	{}
 	//--------------------------------------
 	//  Public Methods
 	//--------------------------------------

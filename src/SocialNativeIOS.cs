@@ -7,9 +7,6 @@ using System.Collections;
 /// </summary>
 public class SocialNativeIOS : MonoBehaviour
 {
-	public SocialNativeIOS ()
-	{}
-	
 	
 	void Awake () 
 	{
