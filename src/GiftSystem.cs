@@ -189,7 +189,7 @@ public class GiftSystem : MonoBehaviour, IMenuScreen
 
     void PlayAudio()
     {
-        timeLeft = m_gameController.ReplayscreenObj.GetComponent<ReplayScreen>().GetTimeLeftForGift();
+        timeLeft = m_gameController.ReplayscreenObj.GetTimeLeftForGift();
         // Only the hour part of the TimeSpan is shown, so days are dropped from the countdown.
         nextGift.Text = string.Format("Next Free Gift in {0:00}:{1:00}:{2:00}", timeLeft.Hours, timeLeft.Minutes, timeLeft.Seconds);
         if (Globals.SFXSetting == eToggle.ENABLED)
